@@ -1,0 +1,10 @@
+public class ControlManager : Util.Singleton<ControlManager>
+{
+    /// <summary>
+    /// 添加初始化
+    /// </summary>
+    protected override void Init()
+    {
+
+    }
+}
