@@ -5,6 +5,9 @@ public class ControlManager : Util.Singleton<ControlManager>
     /// </summary>
     protected override void Init()
     {
-
+        EventControl.Instance.Init();
+        UserBaseInfoControl.Instance.Init();
+        ConfigDataManager.Instance.Init();
+        LoadResManager.Instance.LoadRes();
     }
 }

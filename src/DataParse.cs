@@ -1088,7 +1088,7 @@ public class DataParse
     /// </summary>
     /// <param name="mi"></param>
     /// <returns></returns>
-    private static int GetArrayLengthByAttribute(MemberInfo mi)
+    private static int GetArrayLengthByAttribute(System.Reflection.MemberInfo mi)
     {
         // Only an exact MyTypeAttribute match counts (no subclasses); if it is absent the result
         // is 0, which callers treat as "unsized".

@@ -17,6 +17,7 @@ public class LoadView : MonoBehaviour
     void Start()
     {
         timeCounter = 0;
+        _ = ControlManager.Instance;
     }
 
     // Update is called once per frame

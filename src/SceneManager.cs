@@ -1,0 +1,32 @@
+using UnityEngine.SceneManagement;
+
+public enum SCENE_TYPE
+{
+    SCENE_LOAD,
+    SCENE_MAIN_GAME,
+}
+
+/// <summary>
+/// Switches scenes through the engine. SceneTag tells the scene loaded now: "MainGame" or else the
+/// first scene, "Load".
+/// </summary>
+public class SceneManager : Util.Singleton<SceneManager>
+{
+    public SCENE_TYPE SceneTag;
+
+    protected override void Init()
+    {
+        OnSceneLoaded(UnityEngine.SceneManagement.SceneManager.GetActiveScene(), LoadSceneMode.Single);
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += OnSceneLoaded;
+    }
+
+    public void LoadSceneAsync(string name)
+    {
+        UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(name);
+    }
+
+    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
+    {
+        SceneTag = scene.name == "MainGame" ? SCENE_TYPE.SCENE_MAIN_GAME : SCENE_TYPE.SCENE_LOAD;
+    }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// One entry of TrapData.vals.
+/// </summary>
+public class TrapInerData
+{
+}

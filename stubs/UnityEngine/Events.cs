@@ -1,0 +1,23 @@
+// Stand-in for UnityEngine.Events: UnityAction and UnityEvent (the listener list behind Button.onClick).
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public class UnityEvent
+    {
+        readonly List<UnityAction> m_listeners = new List<UnityAction>();
+
+        public void AddListener(UnityAction call) { m_listeners.Add(call); }
+
+        public void RemoveListener(UnityAction call) { m_listeners.Remove(call); }
+
+        public void RemoveAllListeners() { m_listeners.Clear(); }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in m_listeners.ToArray()) call();
+        }
+    }
+}

@@ -1,0 +1,92 @@
+// Stand-in for UnityEngine.MonoBehaviour: scripts get Awake, OnEnable, Start, Update, OnDisable and
+// OnDestroy in Unity's order (driven by FrameLoop), and Invoke/InvokeRepeating by method name.
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    public class MonoBehaviour : Behaviour
+    {
+        internal bool m_awoken;
+        internal bool m_started;
+        internal bool m_enabledCalled;
+
+        public void Invoke(string methodName, float time) { FrameLoop.AddInvoke(this, methodName, time, -1f); }
+
+        public void InvokeRepeating(string methodName, float time, float repeatRate) { FrameLoop.AddInvoke(this, methodName, time, repeatRate); }
+
+        public void CancelInvoke() { FrameLoop.CancelInvoke(this, null); }
+
+        public void CancelInvoke(string methodName) { FrameLoop.CancelInvoke(this, methodName); }
+
+        public bool IsInvoking(string methodName) { return FrameLoop.IsInvoking(this, methodName); }
+
+        public static void print(object message) { Debug.Log(message); }
+    }
+
+    /// <summary>The order in which Unity calls a script's messages.</summary>
+    internal static class Lifecycle
+    {
+        static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
+
+        static MethodInfo Find(Type type, string name)
+        {
+            string key = type.FullName + ":" + name;
+            MethodInfo m;
+            if (s_methods.TryGetValue(key, out m)) return m;
+            for (Type t = type; t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
+                foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (mi.Name == name && mi.GetParameters().Length <= 1 && (m == null || mi.GetParameters().Length > 0)) m = mi;
+            s_methods[key] = m;
+            return m;
+        }
+
+        internal static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name) != null; }
+
+        internal static void Call(MonoBehaviour mb, string name, object arg)
+        {
+            MethodInfo m = Find(mb.GetType(), name);
+            if (m == null) return;
+            try
+            {
+                m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg });
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogError(e.InnerException.ToString());
+            }
+        }
+
+        internal static void Added(Component c)
+        {
+            MonoBehaviour mb = c as MonoBehaviour;
+            if (mb == null) return;
+            mb.m_awoken = true;
+            Call(mb, "Awake", null);
+            if (mb.m_enabled && !mb.m_destroyed && mb.gameObject.activeInHierarchy) { mb.m_enabledCalled = true; Call(mb, "OnEnable", null); }
+        }
+
+        internal static void EnableChanged(MonoBehaviour mb, bool on)
+        {
+            if (on == mb.m_enabledCalled) return;
+            mb.m_enabledCalled = on;
+            Call(mb, on ? "OnEnable" : "OnDisable", null);
+        }
+
+        /// <summary>The object became active or inactive in the hierarchy: its scripts and those below it hear of it.</summary>
+        internal static void ActiveChanged(GameObject go, bool on)
+        {
+            if (!go.m_inScene) return;
+            foreach (Component c in go.m_components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                if (mb == null || mb.m_destroyed) continue;
+                if (on && !mb.m_awoken) { Added(mb); continue; }
+                if (mb.m_enabled) EnableChanged(mb, on);
+            }
+            foreach (Transform child in go.transform.m_children.ToArray())
+                if (child.gameObject.m_activeSelf) ActiveChanged(child.gameObject, on);
+        }
+    }
+}

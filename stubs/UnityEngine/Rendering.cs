@@ -1,0 +1,76 @@
+// Stand-in for Unity's rendering side as plain state: Camera, renderers, Material/Shader, textures,
+// sprites, particle systems, the legacy Animation component and TextAsset. Nothing is drawn.
+namespace UnityEngine
+{
+    public class Camera : Behaviour { }
+
+    public class Shader : Object
+    {
+        public static Shader Find(string name) { return new Shader { name = name }; }
+    }
+
+    public class Material : Object
+    {
+        public Material() { }
+
+        public Material(Shader shader) { this.shader = shader; }
+
+        public Shader shader { get; set; }
+        public Color color { get; set; } = Color.white;
+        public Texture mainTexture { get; set; }
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+    }
+
+    public class Texture2D : Texture
+    {
+        public Texture2D() { }
+
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+
+    public class Sprite : Object { }
+
+    public class Renderer : Component
+    {
+        Material m_material;
+
+        public bool enabled { get; set; } = true;
+        public int sortingOrder { get; set; }
+        public Material sharedMaterial { get { return m_material; } set { m_material = value; } }
+
+        /// <summary>As in Unity, reading material gives this renderer its own material.</summary>
+        public Material material
+        {
+            get { if (m_material == null) m_material = new Material(); return m_material; }
+            set { m_material = value; }
+        }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class TrailRenderer : Renderer { }
+
+    public class ParticleSystem : Component { }
+
+    /// <summary>The legacy Animation component; Play counts the plays.</summary>
+    public class Animation : Behaviour
+    {
+        public int playCount;
+
+        public bool Play() { playCount++; return true; }
+    }
+
+    public class TextAsset : Object
+    {
+        public TextAsset() : this("") { }
+
+        public TextAsset(string text) { this.text = text; }
+
+        public string text { get; internal set; }
+    }
+}

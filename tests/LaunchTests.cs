@@ -1,0 +1,24 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class LaunchTests : GameTest
+{
+    [Fact]
+    public void LaunchFillsTheSliderAndOpensTheMenuWithTheSavedProgress()
+    {
+        Player.Scenes.Start(m_save);
+        LoadView load = Find<LoadView>();
+        Run(0.5f);
+        Assert.True(load.mSlider.value > 0 && load.mSlider.value < 1);
+        Assert.Null(Menu);
+        Run(1f);
+        Assert.NotNull(Menu);
+        Assert.True(load == null);
+        Assert.Equal("最高等级:1", Menu.m_missTxt.text);
+        Assert.Equal("0", Menu.m_PublicView.m_diamondTxt.text);
+        Assert.True(Menu.m_SigninView.gameObject.activeSelf);
+        Assert.True(Menu.m_Hbopenview.gameObject.activeSelf);
+        Assert.Contains("[Android] isCatchAd", Output);
+    }
+}
