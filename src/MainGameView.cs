@@ -704,7 +704,7 @@ public class MainGameView : MonoBehaviour {
 				trapGroup = AppConst.m_trapGroupIdAB_EASY[mInd];
 				m_trapTp = 4;
 				m_trapInd = mInd;
-			}else if(Singleton<GameManager>.Instance.m_roundInd <= 10){
+			}else if(Singleton<GameManager>.Instance.m_roundInd <= 20){
 				int mInd = (int)(UnityEngine.Random.value*(AppConst.m_trapGroupIdAB_Normal.Length-1));
 				if(mInd == m_trapInd){
 					mInd --;

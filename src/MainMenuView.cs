@@ -158,6 +158,7 @@ public class MainMenuView : MonoBehaviour
         //关闭游戏界面
         m_MainGameView.gameObject.SetActive(false);
         //初始化关卡
+        m_MainGameView.m_gameMod = GameModel.missGame;
         Util.Singleton<GameManager>.Instance.initGame(GameModel.missGame);
 
         // OnPause runs right after the user info changes here and in the toggles, so it likely

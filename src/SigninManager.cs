@@ -223,7 +223,7 @@ public class SigninManager : Singleton<SigninManager>
         }
         else
         {
-            if (lastM == 12)
+            if (lastM == 12 && curY == lastY + 1)
                 if (curM == 1)
                     if (lastD == 31)
                         if (curD == 1)

@@ -44,12 +44,10 @@ namespace UnityEngine
             dst.layer = src.layer;
             map[src] = dst;
             map[src.transform] = dst.transform;
-            dst.transform.localPosition = src.transform.localPosition;
-            dst.transform.localRotation = src.transform.localRotation;
-            dst.transform.localScale = src.transform.localScale;
+            comps.Add(src.transform);
             foreach (Component c in src.m_components)
             {
-                if (c is Transform && !(c is RectTransform) || c.m_destroyed) continue;
+                if (c is Transform || c.m_destroyed) continue;
                 Component nc = (Component)Activator.CreateInstance(c.GetType(), true);
                 nc.m_gameObject = dst;
                 dst.m_components.Add(nc);

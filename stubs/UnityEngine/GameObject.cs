@@ -27,7 +27,7 @@ namespace UnityEngine
             this.name = name;
             m_inScene = inScene;
             if (inScene) s_scene.Add(this);
-            m_transform = new Transform();
+            m_transform = new RectTransform();
             m_transform.m_gameObject = this;
             m_components.Add(m_transform);
         }
@@ -70,7 +70,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
-            if (type == typeof(Transform)) return m_transform;
+            if (typeof(Transform).IsAssignableFrom(type)) return m_transform;
             Component c = (Component)Activator.CreateInstance(type, true);
             c.m_gameObject = this;
             m_components.Add(c);

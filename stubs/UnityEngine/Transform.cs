@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Transform and RectTransform: the hierarchy, and local and world position,
-// rotation and scale composed through the parents.
+// rotation and scale composed through the parents. Every object's transform is a RectTransform here,
+// since most of the game's objects are UI and nothing needs a 3D object to lack one.
 using System.Collections;
 using System.Collections.Generic;
 

@@ -1,0 +1,271 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class MenuTests : GameTest
+{
+    [Fact]
+    public void ProgressIsSavedAndLoaded()
+    {
+        Launch();
+        // A won level and shop unlocks, as WinView and ShopGridView set them, then the selections.
+        User.m_missInd = 6;
+        User.m_viewTp[2] = 1;
+        User.m_gunTp[3] = 1;
+        Game.changeView(2);
+        Game.changeGun(3);
+        Menu.m_SigninView.clickAdSign();
+        Restart();
+        Assert.Equal("最高等级:6", Menu.m_missTxt.text);
+        Assert.Equal("40", Menu.m_PublicView.m_diamondTxt.text);
+        Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { User.m_toolnum_1, User.m_toolnum_2, User.m_toolnum_3, User.m_toolnum_4 });
+        Assert.True(Menu.m_bg3.gameObject.activeSelf);
+        Assert.False(Menu.m_bg1.gameObject.activeSelf);
+        Assert.Equal(3, User.m_selectGunInd);
+        Assert.Equal(1, User.m_playDays);
+        Assert.False(Menu.m_SigninView.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SettingsTurnSoundAndVibrationOffAndAreSaved()
+    {
+        Launch();
+        AudioSource bgm = Source(0), eff = Source(1);
+        Assert.True(bgm.isPlaying);
+        Menu.m_btnBg.gameObject.SetActive(false); // the panel is closed in the scene
+        Menu.clickSysBtn();
+        Assert.True(Menu.m_btnBg.gameObject.activeSelf);
+        Assert.False(Menu.m_soundoffBtn.gameObject.activeSelf);
+        Menu.clickSoundBtn();
+        Menu.clickSharkBtn();
+        Assert.True(Menu.m_soundoffBtn.gameObject.activeSelf);
+        Assert.True(Menu.m_sharkoffBtn.gameObject.activeSelf);
+        Assert.False(bgm.isPlaying);
+        int played = eff.played.Count;
+        Menu.clickSysBtn();
+        Assert.Equal(played, eff.played.Count);
+        ControlsBase<AndroidControl>.Instance.PlayShock(100);
+        Assert.DoesNotContain("vibrate", Output);
+
+        Restart();
+        Assert.False(User.SoundState || User.YaoState);
+        Assert.True(Source(0) == null || !Source(0).isPlaying);
+        Menu.m_btnBg.gameObject.SetActive(false);
+        Menu.clickSysBtn();
+        Assert.True(Menu.m_soundoffBtn.gameObject.activeSelf && Menu.m_sharkoffBtn.gameObject.activeSelf);
+        Menu.clickSoundBtn();
+        Menu.clickSharkBtn();
+        Assert.True(Source(0).isPlaying);
+        ControlsBase<AndroidControl>.Instance.PlayShock(100);
+        Assert.Contains("[Android] vibrate(100)", Output);
+    }
+
+    [Fact]
+    public void DailySignInGrantsTheDaysGiftOnceAndTheAdDoublesIt()
+    {
+        Launch();
+        Assert.True(Menu.m_SigninView.gameObject.activeSelf);
+        Menu.m_SigninView.clickSign();
+        RewardView reward = Menu.m_RewardView;
+        Assert.True(reward.gameObject.activeSelf);
+        Assert.Equal("X20", reward.m_text3.text); // day 1: one of each tool and 20 diamonds
+        Assert.Equal("20", Menu.m_PublicView.m_diamondTxt.text);
+        Assert.Equal(1, User.m_toolnum_4);
+        Assert.False(Menu.m_SigninView.gameObject.activeSelf);
+        Assert.Equal(1, User.m_playDays);
+        Assert.False(SigninManager.Instance.IsCanSignin());
+
+        SignedYesterday();
+        Menu.showSignView();
+        Menu.m_SigninView.clickAdSign();
+        Assert.Contains("[Android] showRewardAd(1)", Output);
+        Assert.Equal("X120", reward.m_text1.text); // day 2 doubled
+        Assert.Equal("140", Menu.m_PublicView.m_diamondTxt.text);
+        Assert.Equal(2, User.m_playDays);
+        Assert.False(Menu.m_SigninView.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void RateUsAfterTwoPlayDaysIsSavedAndNoAdsAnswersUnpaid()
+    {
+        SaveUser("{\"m_playDays\":1}");
+        LaunchWithSkipHidden(false);
+        Assert.False(Menu.m_skipBtn.gameObject.activeSelf);
+        SaveUser("{\"m_playDays\":2}");
+        LaunchWithSkipHidden(true);
+        Assert.True(Menu.m_skipBtn.gameObject.activeSelf);
+        Menu.skipMarket();
+        Assert.Contains("[Android] skipMarket()", Output);
+        Menu.clickNoAd();
+        Assert.Contains("[Android] buyNoAd(1)", Output);
+        LaunchWithSkipHidden(true);
+        Assert.True(User.m_isClickSkip);
+        Assert.False(Menu.m_skipBtn.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void MenuTipsShowForTwoSecondsSlideInAndTheLoadingCoverFades()
+    {
+        Launch();
+        Menu.showTips(1);
+        Menu.showTips(2);
+        Assert.True(Menu.m_lockTips1.gameObject.activeSelf && Menu.m_lockTips2.gameObject.activeSelf);
+        Run(1.9f);
+        Assert.True(Menu.m_lockTips1.gameObject.activeSelf);
+        Run(0.2f);
+        Assert.False(Menu.m_lockTips1.gameObject.activeSelf || Menu.m_lockTips2.gameObject.activeSelf);
+
+        Sprite gun = Resources.Load<Sprite>("Texture/Ui/shop/gun/13");
+        Menu.showGunTips(gun);
+        Menu.showSkinTips(gun);
+        Run(0.3f);
+        Assert.Equal(530, Menu.m_GetGunTips.m_bg.localPosition.x, 2);
+        Assert.Equal(530, Menu.m_GetSkinTips.m_bg.localPosition.x, 2);
+        Assert.Same(gun, Menu.m_GetGunTips.m_tipsp.sprite);
+        Run(1.2f);
+        Assert.Equal(0, Menu.m_GetGunTips.m_bg.localPosition.x, 2);
+
+        Assert.False(Menu.m_LoadingView.gameObject.activeSelf);
+        Menu.clickStartMissGame();
+        Run(1f);
+        Input.PressKey(KeyCode.Escape);
+        Run(0.1f);
+        Assert.True(Menu.gameObject.activeSelf);
+        Assert.True(Menu.m_LoadingView.gameObject.activeSelf);
+        float alpha = Menu.m_LoadingView.GetComponent<Image>().color.a;
+        Assert.True(alpha > 0 && alpha < 1);
+        Run(0.5f);
+        Assert.False(Menu.m_LoadingView.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void SignInCyclesDaysOneToSevenAndAddsStreakExtras()
+    {
+        Launch();
+        SigninInfo info = SigninManager.Instance.m_SigninInfo;
+        int[] gifts = { 20, 60, 100, 150, 220, 280, 350, 20 };
+        for (int d = 0; d < gifts.Length; d++)
+        {
+            SignedYesterday();
+            int had = User.m_diamond;
+            Menu.m_SigninView.clickSign();
+            Assert.Equal(d % 7 + 1, info.NoConSigninDays);
+            Assert.Equal(gifts[d], User.m_diamond - had);
+        }
+        int now = User.m_diamond;
+        Assert.True(SigninManager.Instance.DoSignin(true));
+        Assert.Equal(now, User.m_diamond);
+        Assert.Equal(1, info.NoConSigninDays);
+
+        SignedYesterday();
+        info.ConSigninDays = 5;
+        SigninManager.Instance.DoSignin(true);
+        Assert.Equal(120 + 100, User.m_diamond - now);
+    }
+
+    [Fact]
+    public void StreakIsTrueOnlyForTheDayAfterTheLastSignIn()
+    {
+        // Checks every last date of the past 800 days against the calendar; which month-end or
+        // leap-year branch decides depends on today's date.
+        SigninManager sm = SigninManager.Instance;
+        MethodInfo isCon = typeof(SigninManager).GetMethod("IsConSignIn", BindingFlags.NonPublic | BindingFlags.Instance);
+        DateTime today = DateTime.Now.Date;
+        for (DateTime last = today.AddDays(-800); last <= today; last = last.AddDays(1))
+        {
+            sm.m_SigninInfo.LastSigninYaer = last.Year;
+            sm.m_SigninInfo.LastSigninMonth = last.Month;
+            sm.m_SigninInfo.LastSigninDay = last.Day;
+            Assert.True(last.AddDays(1) == today == (bool)isCon.Invoke(sm, null), last.ToString("yyyy-MM-dd"));
+        }
+    }
+
+    [Fact]
+    public void DiamondsAndToolsNeverGoNegative()
+    {
+        Launch();
+        Assert.False(Game.AddDiamonds(-1));
+        Assert.Equal(0, User.m_diamond);
+        Assert.True(Game.AddDiamonds(50));
+        Assert.Equal("50", Menu.m_PublicView.m_diamondTxt.text);
+        Assert.False(Game.AddDiamonds(-51));
+        Assert.True(Game.AddDiamonds(-50));
+        Assert.Equal("0", Menu.m_PublicView.m_diamondTxt.text);
+        for (int tp = 1; tp <= 4; tp++)
+        {
+            Assert.False(Game.AddTools(tp, -1));
+            Assert.True(Game.AddTools(tp, tp));
+            Assert.False(Game.AddTools(tp, -tp - 1));
+        }
+        Assert.Equal(new[] { 1, 2, 3, 4 }, new[] { User.m_toolnum_1, User.m_toolnum_2, User.m_toolnum_3, User.m_toolnum_4 });
+    }
+
+    [Fact]
+    public void ABrokenSaveIsRepairedAndOutOfRangeSelectionsReset()
+    {
+        SaveUser("{\"m_missInd\":0,\"m_selectGunInd\":12,\"m_selectViewInd\":6,\"m_diamond\":5,"
+            + "\"m_gunTp\":[],\"m_viewTp\":[0,1],\"m_ballTp\":[1,1,1,1,1,1,1,1,1,1,1,1]}");
+        Launch();
+        Assert.Equal("最高等级:1", Menu.m_missTxt.text);
+        Assert.Equal("5", Menu.m_PublicView.m_diamondTxt.text);
+        Assert.Equal(12, User.m_gunTp.Length);
+        Assert.Equal(1, User.m_gunTp[0] + User.m_gunTp[11]);
+        Assert.Equal(new[] { 1, 1, 0, 0, 0, 0 }, User.m_viewTp);
+        Assert.Equal(10, User.m_ballTp.Length);
+        Assert.Equal(0, User.m_selectGunInd);
+        Assert.Equal(0, User.m_selectViewInd);
+        Assert.True(Menu.m_bg1.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void LevelOneHundredUnlocksEveryGunAndView()
+    {
+        SaveUser("{\"m_missInd\":99,\"m_selectGunInd\":11,\"m_selectViewInd\":5}");
+        Launch();
+        Assert.Equal(11, User.m_selectGunInd);
+        Assert.True(Menu.m_bg6.gameObject.activeSelf);
+        Assert.Equal(0, User.m_gunTp[11] + User.m_viewTp[5]);
+        SaveUser("{\"m_missInd\":100}");
+        Restart();
+        Assert.DoesNotContain(0, User.m_gunTp);
+        Assert.DoesNotContain(0, User.m_viewTp);
+        Assert.Contains(0, User.m_ballTp);
+    }
+
+    static AudioSource Source(int i)
+    {
+        GameObject go = GameObject.Find("AudioManager");
+        return go == null ? null : go.GetComponents<AudioSource>()[i];
+    }
+
+    static void SignedYesterday()
+    {
+        DateTime y = DateTime.Now.AddDays(-1);
+        SigninInfo info = SigninManager.Instance.m_SigninInfo;
+        info.LastSigninYaer = y.Year;
+        info.LastSigninMonth = y.Month;
+        info.LastSigninDay = y.Day;
+    }
+
+    static void SaveUser(string userJson)
+    {
+        PlayerPrefs.SetString(LocalDataDefine.LOCAL_KEY_USER_SAVEDATA, "{\"m_UserInfo\":" + userJson + "}");
+    }
+
+    // A run whose scene holds the rate-us button hidden, as the stand-in's placeholder does not.
+    void LaunchWithSkipHidden(bool restart)
+    {
+        Action<Scene, LoadSceneMode> hide = (s, m) =>
+        {
+            MainMenuView v = UnityEngine.Object.FindObjectOfType<MainMenuView>();
+            if (v != null) v.m_skipBtn.gameObject.SetActive(false);
+        };
+        if (!restart) Player.Scenes.Start(m_save); // hooks the scene builder before hide
+        UnityEngine.SceneManagement.SceneManager.sceneLoaded += hide;
+        try { if (restart) Restart(); else Run(1.5f); }
+        finally { UnityEngine.SceneManagement.SceneManager.sceneLoaded -= hide; }
+    }
+}
