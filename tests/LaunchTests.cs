@@ -17,6 +17,10 @@ public class LaunchTests : GameTest
         Assert.True(load == null);
         Assert.Equal("最高等级:1", Menu.m_missTxt.text);
         Assert.Equal("0", Menu.m_PublicView.m_diamondTxt.text);
+        Assert.Equal("最高得分:0", Menu.m_rEndTxt.text);
+        Assert.True(Menu.m_bg1.gameObject.activeSelf && !Menu.m_bg2.gameObject.activeSelf);
+        AudioSource music = GameObject.Find("AudioManager").GetComponent<AudioSource>();
+        Assert.True(music.isPlaying && music.clip.name == "bgm");
         Assert.True(Menu.m_SigninView.gameObject.activeSelf);
         Assert.True(Menu.m_Hbopenview.gameObject.activeSelf);
         Assert.Contains("[Android] isCatchAd", Output);

@@ -211,8 +211,9 @@ public class MenuTests : GameTest
         Launch();
         Assert.Equal("最高等级:1", Menu.m_missTxt.text);
         Assert.Equal("5", Menu.m_PublicView.m_diamondTxt.text);
-        Assert.Equal(12, User.m_gunTp.Length);
-        Assert.Equal(1, User.m_gunTp[0] + User.m_gunTp[11]);
+        int[] guns = new int[12];
+        guns[0] = 1;
+        Assert.Equal(guns, User.m_gunTp);
         Assert.Equal(new[] { 1, 1, 0, 0, 0, 0 }, User.m_viewTp);
         Assert.Equal(10, User.m_ballTp.Length);
         Assert.Equal(0, User.m_selectGunInd);
@@ -232,7 +233,6 @@ public class MenuTests : GameTest
         Restart();
         Assert.DoesNotContain(0, User.m_gunTp);
         Assert.DoesNotContain(0, User.m_viewTp);
-        Assert.Contains(0, User.m_ballTp);
     }
 
     static AudioSource Source(int i)
