@@ -9,13 +9,6 @@ namespace UnityEngine
 {
     internal static class Clone
     {
-        internal static Transform TransformOf(Object o)
-        {
-            if (o is GameObject) return ((GameObject)o).transform;
-            if (o is Component) return ((Component)o).transform;
-            return null;
-        }
-
         internal static Object Copy(Object original, Transform parent, bool worldPositionStays)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");

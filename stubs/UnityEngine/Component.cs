@@ -14,25 +14,15 @@ namespace UnityEngine
 
         public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
 
-        public bool CompareTag(string t) { return m_gameObject.tag == t; }
-
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
-
-        public Component GetComponent(Type type) { return m_gameObject.GetComponent(type); }
 
         public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
 
         public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(false); }
 
-        public T GetComponentInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentInChildren<T>(includeInactive); }
-
         public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(false); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
-
-        public T GetComponentInParent<T>() { return m_gameObject.GetComponentInParent<T>(); }
-
-        public void SendMessage(string methodName) { m_gameObject.SendMessage(methodName, null); }
 
         public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 

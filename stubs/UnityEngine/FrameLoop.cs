@@ -114,11 +114,6 @@ namespace UnityEngine
         {
             s_invokes.RemoveAll(p => ReferenceEquals(p.target, target) && (method == null || p.method == method));
         }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return s_invokes.Exists(p => ReferenceEquals(p.target, target) && p.method == method);
-        }
     }
 
     public static class Time
@@ -127,17 +122,12 @@ namespace UnityEngine
 
         public static float time { get; private set; }
         public static float deltaTime { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
         public static int frameCount { get; private set; }
         public static float timeScale { get { return s_timeScale; } set { s_timeScale = Math.Max(0f, value); } }
 
         internal static void Advance(float dt)
         {
             frameCount++;
-            unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = dt * s_timeScale;
             time += deltaTime;
         }

@@ -48,8 +48,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string t) { return tag == t; }
-
         internal static IEnumerable<GameObject> AllObjects()
         {
             GameObject[] all = s_scene.ToArray();
@@ -148,18 +146,6 @@ namespace UnityEngine
             }
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = m_transform; t != null; t = t.parent)
-            {
-                Component c = t.gameObject.FindComponent(typeof(T));
-                if (c != null) return (T)(object)c;
-            }
-            return default(T);
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null); }
-
         public void SendMessage(string methodName, object value)
         {
             foreach (Component c in m_components.ToArray())
@@ -168,18 +154,6 @@ namespace UnityEngine
 
         public static GameObject Find(string name)
         {
-            if (name.Contains("/"))
-            {
-                string trimmed = name.TrimStart('/');
-                int cut = trimmed.IndexOf('/');
-                foreach (GameObject go in AllObjects())
-                {
-                    if (go.m_transform.parent != null || go.name != trimmed.Substring(0, cut) || !go.activeInHierarchy) continue;
-                    Transform t = go.m_transform.Find(trimmed.Substring(cut + 1));
-                    if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-                }
-                return null;
-            }
             foreach (GameObject go in AllObjects())
                 if (go.name == name && go.activeInHierarchy) return go;
             return null;

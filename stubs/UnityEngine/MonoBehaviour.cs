@@ -19,10 +19,6 @@ namespace UnityEngine
         public void CancelInvoke() { FrameLoop.CancelInvoke(this, null); }
 
         public void CancelInvoke(string methodName) { FrameLoop.CancelInvoke(this, methodName); }
-
-        public bool IsInvoking(string methodName) { return FrameLoop.IsInvoking(this, methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>The order in which Unity calls a script's messages.</summary>

@@ -18,8 +18,6 @@ namespace UnityEngine
             set { Component c = this as Component; if (c != null && c.m_gameObject != null) c.m_gameObject.name = value; else m_name = value ?? ""; }
         }
 
-        public int GetInstanceID() { return m_id; }
-
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
         public static bool operator ==(Object a, Object b)
@@ -81,21 +79,12 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone.Copy(original, parent, false); }
 
-        public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Clone.Copy(original, parent, worldPositionStays); }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             T copy = (T)Clone.Copy(original, null, false);
-            Transform t = Clone.TransformOf(copy);
-            if (t != null) { t.position = position; t.rotation = rotation; }
-            return copy;
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            T copy = (T)Clone.Copy(original, parent, false);
-            Transform t = Clone.TransformOf(copy);
-            if (t != null) { t.position = position; t.rotation = rotation; }
+            Transform t = copy is GameObject ? (copy as GameObject).transform : (copy as Component).transform;
+            t.position = position;
+            t.rotation = rotation;
             return copy;
         }
 

@@ -8,9 +8,7 @@ namespace UnityEngine
 {
     public class AsyncOperation
     {
-        public bool allowSceneActivation = true;
         public bool isDone { get; internal set; }
-        public float progress { get { return isDone ? 1f : 0.9f; } }
     }
 }
 

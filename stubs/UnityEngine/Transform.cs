@@ -59,22 +59,6 @@ namespace UnityEngine
 
         static float Div(float a, float b) { return b == 0 ? a : a / b; }
 
-        public void SetAsLastSibling()
-        {
-            if (m_parent == null) return;
-            m_parent.m_children.Remove(this);
-            m_parent.m_children.Add(this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            if (m_parent == null) return;
-            m_parent.m_children.Remove(this);
-            m_parent.m_children.Insert(0, this);
-        }
-
-        public int GetSiblingIndex() { return m_parent == null ? 0 : m_parent.m_children.IndexOf(this); }
-
         public Transform Find(string n)
         {
             Transform t = this;
@@ -87,12 +71,6 @@ namespace UnityEngine
                 t = found;
             }
             return t;
-        }
-
-        public bool IsChildOf(Transform p)
-        {
-            for (Transform t = this; t != null; t = t.m_parent) if (t == p) return true;
-            return false;
         }
 
         public Vector3 lossyScale
@@ -118,16 +96,6 @@ namespace UnityEngine
             set { localPosition = m_parent == null ? value : m_parent.InverseTransformPoint(value); }
         }
 
-        public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-
-        public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-
-        public Vector3 forward { get { return rotation * Vector3.forward; } }
-
-        public Vector3 up { get { return rotation * Vector3.up; } }
-
-        public Vector3 right { get { return rotation * Vector3.right; } }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 s = new Vector3(p.x * localScale.x, p.y * localScale.y, p.z * localScale.z);
@@ -143,8 +111,6 @@ namespace UnityEngine
         }
 
         public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-        public void Translate(Vector3 d) { localPosition = localPosition + d; }
 
         static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
     }
