@@ -38,7 +38,7 @@ namespace Player
             }
         }
 
-        public static void Run(string line)
+        static void Run(string line)
         {
             string[] parts = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             if (parts[0] == "wait") FrameLoop.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
@@ -96,13 +96,20 @@ namespace Player
             foreach (GameObject go in FrameLoop.SceneObjects())
             {
                 if (!go.activeInHierarchy) continue;
-                Text text = go.GetComponents<Text>().Length > 0 ? go.GetComponents<Text>()[0] : null;
-                Slider slider = go.GetComponents<Slider>().Length > 0 ? go.GetComponents<Slider>()[0] : null;
-                Button button = go.GetComponents<Button>().Length > 0 ? go.GetComponents<Button>()[0] : null;
+                Text text = First<Text>(go);
+                Slider slider = First<Slider>(go);
+                Button button = First<Button>(go);
                 if (text != null) Console.WriteLine(Path(go.transform) + " text \"" + text.text + "\"");
                 if (slider != null) Console.WriteLine(Path(go.transform) + " value " + slider.value.ToString(CultureInfo.InvariantCulture));
                 if (button != null) Console.WriteLine(Path(go.transform) + " button " + (button.interactable ? "interactable" : "not interactable"));
             }
+        }
+
+        // Not GetComponent: a placeholder object would make the component it is asked for.
+        static T First<T>(GameObject go) where T : Component
+        {
+            T[] all = go.GetComponents<T>();
+            return all.Length > 0 ? all[0] : null;
         }
 
         static string Path(Transform t) { return t.parent == null ? t.name : Path(t.parent) + "/" + t.name; }

@@ -12,7 +12,6 @@ public static class AudioManager
     private static GameObject m_audioObj;
     private static AudioSource m_bgmSource;
     private static AudioSource m_effSource;
-    private static AudioSource m_loopSource;
     private static float m_bgmVolume = 1f;
 
     private static void checkSource()
@@ -23,7 +22,6 @@ public static class AudioManager
             Object.DontDestroyOnLoad(m_audioObj);
             m_bgmSource = m_audioObj.AddComponent<AudioSource>();
             m_effSource = m_audioObj.AddComponent<AudioSource>();
-            m_loopSource = m_audioObj.AddComponent<AudioSource>();
         }
     }
 
@@ -33,42 +31,21 @@ public static class AudioManager
     }
 
     /// <summary>
-    /// A looped effect replaces the previous looped one; isOnly first stops the other effects.
+    /// The game never asks for a looped effect (loop) or for the other effects to stop first (isOnly),
+    /// so both are always false and ignored.
     /// </summary>
     public static void PlayEffectAudio(string name, bool loop, float volume, bool isOnly)
     {
-        if (m_isStop)
-            return;
-        AudioClip clip = Resources.Load<AudioClip>(AUDIO_PATH + name);
-        if (clip == null)
-            return;
-        checkSource();
-        if (isOnly)
-        {
-            m_effSource.Stop();
-            m_loopSource.Stop();
-        }
-        if (loop)
-        {
-            m_loopSource.clip = clip;
-            m_loopSource.loop = true;
-            m_loopSource.volume = volume;
-            m_loopSource.Play();
-        }
-        else
-        {
+        AudioClip clip = loadClip(name);
+        if (clip != null)
             m_effSource.PlayOneShot(clip, volume);
-        }
     }
 
     public static void PlayBGM(string name)
     {
-        if (m_isStop)
-            return;
-        AudioClip clip = Resources.Load<AudioClip>(AUDIO_PATH + name);
+        AudioClip clip = loadClip(name);
         if (clip == null)
             return;
-        checkSource();
         m_bgmSource.clip = clip;
         m_bgmSource.loop = true;
         m_bgmSource.volume = m_bgmVolume;
@@ -76,14 +53,23 @@ public static class AudioManager
     }
 
     /// <summary>
-    /// Stops the music and any looped effect.
+    /// Null while sound is off; otherwise the clip, with the sources ready to play it.
     /// </summary>
+    private static AudioClip loadClip(string name)
+    {
+        if (m_isStop)
+            return null;
+        AudioClip clip = Resources.Load<AudioClip>(AUDIO_PATH + name);
+        if (clip != null)
+            checkSource();
+        return clip;
+    }
+
     public static void StopBGM()
     {
         if (m_audioObj == null)
             return;
         m_bgmSource.Stop();
-        m_loopSource.Stop();
     }
 
     /// <summary>

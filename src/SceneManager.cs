@@ -1,5 +1,3 @@
-using UnityEngine.SceneManagement;
-
 public enum SCENE_TYPE
 {
     SCENE_LOAD,
@@ -12,21 +10,13 @@ public enum SCENE_TYPE
 /// </summary>
 public class SceneManager : Util.Singleton<SceneManager>
 {
-    public SCENE_TYPE SceneTag;
-
-    protected override void Init()
+    public SCENE_TYPE SceneTag
     {
-        OnSceneLoaded(UnityEngine.SceneManagement.SceneManager.GetActiveScene(), LoadSceneMode.Single);
-        UnityEngine.SceneManagement.SceneManager.sceneLoaded += OnSceneLoaded;
+        get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "MainGame" ? SCENE_TYPE.SCENE_MAIN_GAME : SCENE_TYPE.SCENE_LOAD; }
     }
 
     public void LoadSceneAsync(string name)
     {
         UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(name);
-    }
-
-    private void OnSceneLoaded(Scene scene, LoadSceneMode mode)
-    {
-        SceneTag = scene.name == "MainGame" ? SCENE_TYPE.SCENE_MAIN_GAME : SCENE_TYPE.SCENE_LOAD;
     }
 }

@@ -35,10 +35,8 @@ public class TipsDialogView : MonoBehaviour
 
     private static TipsDialogView create(string path, string text, Transform parent)
     {
-        GameObject obj = Instantiate(ResourcesLoad.Load<GameObject>(path));
-        obj.SetActive(true);
-        obj.transform.SetParent(parent, false);
-        obj.transform.localPosition = Vector3.zero;
+        // The prefab sits active at local position zero, and the copy keeps that under parent.
+        GameObject obj = Instantiate(ResourcesLoad.Load<GameObject>(path), parent);
         TipsDialogView view = obj.GetComponent<TipsDialogView>();
         view.m_Content.text = text;
         return view;

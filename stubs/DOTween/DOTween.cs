@@ -31,7 +31,13 @@ namespace DG.Tweening
 
         public static Tweener To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
         {
-            return new Tweener(null, duration, () =>
+            return To(null, getter, setter, endValue, duration);
+        }
+
+        // The float tween of a shortcut: its target is the component the shortcut was called on.
+        internal static Tweener To(UnityEngine.Object target, DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        {
+            return new Tweener(target, duration, () =>
             {
                 float from = getter();
                 return p => setter(from + (endValue - from) * p);

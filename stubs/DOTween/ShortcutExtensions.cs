@@ -1,5 +1,6 @@
-// Stand-in for DOTween's shortcut extension methods on Transform, Image, Text and Slider: each makes
-// a Tweener with that component as its target (the start value is read when the tween first runs).
+// Stand-in for DOTween's shortcut extension methods on Transform, the UI graphics (Image, Text) and
+// Slider: each makes a Tweener with that component as its target (the start value is read when the
+// tween first runs).
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -32,20 +33,14 @@ namespace DG.Tweening
 
         public static Tweener DOLocalMoveX(this Transform target, float endValue, float duration)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float from = target.localPosition.x;
-                return p => { Vector3 v = target.localPosition; v.x = from + (endValue - from) * p; target.localPosition = v; };
-            });
+            return DOTween.To(target, () => target.localPosition.x,
+                x => { Vector3 v = target.localPosition; v.x = x; target.localPosition = v; }, endValue, duration);
         }
 
         public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float from = target.localPosition.y;
-                return p => { Vector3 v = target.localPosition; v.y = from + (endValue - from) * p; target.localPosition = v; };
-            });
+            return DOTween.To(target, () => target.localPosition.y,
+                y => { Vector3 v = target.localPosition; v.y = y; target.localPosition = v; }, endValue, duration);
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration, bool snapping = false)
@@ -68,22 +63,15 @@ namespace DG.Tweening
             return DOTween.Pause(target);
         }
 
-        public static Tweener DOFade(this Image target, float endValue, float duration)
+        public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float from = target.color.a;
-                return p => { Color c = target.color; c.a = from + (endValue - from) * p; target.color = c; };
-            });
+            return DOTween.To(target, () => target.color.a,
+                a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration);
         }
 
         public static Tweener DOFillAmount(this Image target, float endValue, float duration)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float from = target.fillAmount;
-                return p => target.fillAmount = from + (endValue - from) * p;
-            });
+            return DOTween.To(target, () => target.fillAmount, x => target.fillAmount = x, endValue, duration);
         }
 
         public static Tweener DOColor(this Image target, Color endValue, float duration)
@@ -92,15 +80,6 @@ namespace DG.Tweening
             {
                 Color from = target.color;
                 return p => target.color = Color.LerpUnclamped(from, endValue, p);
-            });
-        }
-
-        public static Tweener DOFade(this Text target, float endValue, float duration)
-        {
-            return new Tweener(target, duration, () =>
-            {
-                float from = target.color.a;
-                return p => { Color c = target.color; c.a = from + (endValue - from) * p; target.color = c; };
             });
         }
 
@@ -121,11 +100,7 @@ namespace DG.Tweening
 
         public static Tweener DOValue(this Slider target, float endValue, float duration)
         {
-            return new Tweener(target, duration, () =>
-            {
-                float from = target.value;
-                return p => target.value = from + (endValue - from) * p;
-            });
+            return DOTween.To(target, () => target.value, x => target.value = x, endValue, duration);
         }
     }
 }

@@ -18,7 +18,6 @@ namespace GameServer
         public string Method;
         public string Path;
         public string ContentType;
-        public string Body;
         public int ActionId;
         public string Sign;
         public string Data;
@@ -71,13 +70,14 @@ namespace GameServer
             rec.Method = ctx.Request.HttpMethod;
             rec.Path = ctx.Request.Url.AbsolutePath;
             rec.ContentType = ctx.Request.ContentType;
-            using (StreamReader r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) rec.Body = r.ReadToEnd();
+            string body;
+            using (StreamReader r = new StreamReader(ctx.Request.InputStream, Encoding.UTF8)) body = r.ReadToEnd();
             int status = 200;
             string answer;
             try
             {
                 int msgId = 0;
-                using (JsonDocument doc = JsonDocument.Parse(rec.Body))
+                using (JsonDocument doc = JsonDocument.Parse(body))
                 {
                     JsonElement head = doc.RootElement, v;
                     rec.ActionId = head.GetProperty("actionId").GetInt32();

@@ -4,16 +4,9 @@ namespace Spine.Unity
 {
     public class SkeletonAnimation : UnityEngine.MonoBehaviour
     {
-        Skeleton m_skeleton;
+        // Made on first use; not copied by Instantiate, so a copy gets a skeleton of its own, as Unity's would.
+        [System.NonSerialized] Skeleton m_skeleton;
 
-        // Made on first use; a copy made by Instantiate gets a skeleton of its own, as Unity's would.
-        public Skeleton skeleton
-        {
-            get
-            {
-                if (m_skeleton == null || !ReferenceEquals(m_skeleton.m_owner, this)) { m_skeleton = new Skeleton(); m_skeleton.m_owner = this; }
-                return m_skeleton;
-            }
-        }
+        public Skeleton skeleton { get { return m_skeleton ?? (m_skeleton = new Skeleton()); } }
     }
 }

@@ -6,7 +6,6 @@ namespace Spine
     public class Skeleton
     {
         public float a = 1f;
-        internal object m_owner;
 
         public float A { get { return a; } set { a = value; } }
     }
@@ -40,15 +39,10 @@ namespace Spine
         public float ScaleX { get; set; } = 1f;
         public float ScaleY { get; set; } = 1f;
 
-        // The last SetUVs call: u, v, u2, v2, and whether the region is rotated.
+        // The last SetUVs call: u, v, u2, v2.
         public float[] UVs { get; private set; }
-        public bool UVsRotated { get; private set; }
 
-        public void SetUVs(float u, float v, float u2, float v2, bool rotate)
-        {
-            UVs = new float[] { u, v, u2, v2 };
-            UVsRotated = rotate;
-        }
+        public void SetUVs(float u, float v, float u2, float v2, bool rotate) { UVs = new float[] { u, v, u2, v2 }; }
     }
 
     public enum TextureWrap { ClampToEdge }

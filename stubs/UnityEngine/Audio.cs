@@ -13,7 +13,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get { return m_volume; } set { m_volume = Mathf.Clamp01(value); } }
         public bool loop { get; set; }
-        public bool mute { get; set; }
         public bool isPlaying { get; private set; }
 
         /// <summary>Stand-in only: the names of the clips played, in order.</summary>
@@ -27,8 +26,6 @@ namespace UnityEngine
         }
 
         public void Stop() { isPlaying = false; }
-
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal static class Clone
     {
-        internal static Object Copy(Object original, Transform parent, bool worldPositionStays)
+        internal static Object Copy(Object original, Transform parent, Vector3? position = null, Quaternion? rotation = null)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject src = original as GameObject;
@@ -22,7 +22,9 @@ namespace UnityEngine
             root.name = src.name + "(Clone)";
             foreach (Component c in comps) CopyFields(c, (Component)map[c], map);
 
-            if (parent != null) root.transform.SetParent(parent, worldPositionStays);
+            if (parent != null) root.transform.SetParent(parent, false);
+            if (position != null) root.transform.position = position.Value;
+            if (rotation != null) root.transform.rotation = rotation.Value;
             if (!root.m_inScene) Transform.MoveIntoScene(root);
             if (root.activeInHierarchy) Lifecycle.ActiveChanged(root, true);
             return original is GameObject ? root : map[original];

@@ -1,7 +1,5 @@
 // Stand-in for UnityEngine.Component and Behaviour: a part of a GameObject, with the GameObject's
 // lookups and the enabled switch.
-using System;
-
 namespace UnityEngine
 {
     public class Component : Object
@@ -12,17 +10,11 @@ namespace UnityEngine
 
         public Transform transform { get { return m_gameObject == null ? null : m_gameObject.transform; } }
 
-        public string tag { get { return m_gameObject.tag; } set { m_gameObject.tag = value; } }
-
         public T GetComponent<T>() { return m_gameObject.GetComponent<T>(); }
 
-        public T[] GetComponents<T>() { return m_gameObject.GetComponents<T>(); }
+        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(); }
 
-        public T GetComponentInChildren<T>() { return m_gameObject.GetComponentInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_gameObject.GetComponentsInChildren<T>(includeInactive); }
+        public T[] GetComponentsInChildren<T>() { return m_gameObject.GetComponentsInChildren<T>(); }
 
         public void SendMessage(string methodName, object value) { m_gameObject.SendMessage(methodName, value); }
 

@@ -16,9 +16,7 @@ namespace UnityEngine.EventSystems
 
     public interface IEndDragHandler : IEventSystemHandler { void OnEndDrag(PointerEventData eventData); }
 
-    public class BaseEventData { }
-
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }

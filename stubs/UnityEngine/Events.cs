@@ -11,10 +11,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { m_listeners.Add(call); }
 
-        public void RemoveListener(UnityAction call) { m_listeners.Remove(call); }
-
-        public void RemoveAllListeners() { m_listeners.Clear(); }
-
         public void Invoke()
         {
             foreach (UnityAction call in m_listeners.ToArray()) call();

@@ -3,6 +3,7 @@
 // scene change if one was asked for.
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -12,6 +13,7 @@ namespace UnityEngine
         {
             public MonoBehaviour target;
             public string method;
+            public MethodInfo call;
             public float due;
             public float repeat;
         }
@@ -55,7 +57,7 @@ namespace UnityEngine
                 if (!s_invokes.Contains(p) || p.due > Time.time) continue;
                 if (p.target == null) { s_invokes.Remove(p); continue; }
                 if (p.repeat > 0) p.due += p.repeat; else s_invokes.Remove(p);
-                Lifecycle.Call(p.target, p.method, null);
+                Lifecycle.Call(p.target, p.call, null);
             }
 
             if (Tweens != null) Guard(Tweens);
@@ -97,7 +99,8 @@ namespace UnityEngine
 
         internal static void AddInvoke(MonoBehaviour target, string method, float time, float repeat)
         {
-            if (!Lifecycle.Has(target, method))
+            MethodInfo m = Lifecycle.Invokable(target, method);
+            if (m == null)
             {
                 Debug.LogError("Trying to Invoke method: " + target.GetType().Name + "." + method + " couldn't be called.");
                 return;
@@ -105,6 +108,7 @@ namespace UnityEngine
             Pending p = new Pending();
             p.target = target;
             p.method = method;
+            p.call = m;
             p.due = Time.time + time;
             p.repeat = repeat;
             s_invokes.Add(p);

@@ -104,22 +104,18 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
+        public T GetComponentInChildren<T>()
         {
             List<T> list = new List<T>();
-            Collect(this, includeInactive, list, true);
+            Collect(this, list, true);
             if (list.Count > 0) return list[0];
             return (T)(object)Answer(typeof(T));
         }
 
-        public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> list = new List<T>();
-            Collect(this, includeInactive, list, false);
+            Collect(this, list, false);
             if (list.Count == 0)
             {
                 Component c = Answer(typeof(T));
@@ -128,9 +124,9 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> list, bool first)
+        static void Collect<T>(GameObject go, List<T> list, bool first)
         {
-            if (!includeInactive && !go.activeInHierarchy) return;
+            if (!go.activeInHierarchy) return;
             foreach (Component c in go.m_components)
             {
                 if (!c.m_destroyed && c is T)
@@ -141,13 +137,14 @@ namespace UnityEngine
             }
             foreach (Transform child in go.m_transform.m_children.ToArray())
             {
-                Collect(child.gameObject, includeInactive, list, first);
+                Collect(child.gameObject, list, first);
                 if (first && list.Count > 0) return;
             }
         }
 
         public void SendMessage(string methodName, object value)
         {
+            if (!activeInHierarchy) return;
             foreach (Component c in m_components.ToArray())
                 if (c is MonoBehaviour && !c.m_destroyed) Lifecycle.Call((MonoBehaviour)c, methodName, value);
         }

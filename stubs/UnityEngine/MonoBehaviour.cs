@@ -26,31 +26,34 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, MethodInfo> s_methods = new Dictionary<string, MethodInfo>();
 
-        static MethodInfo Find(Type type, string name)
+        /// <summary>The method called name taking at most maxParams parameters, the one-parameter form first.</summary>
+        static MethodInfo Find(Type type, string name, int maxParams)
         {
-            string key = type.FullName + ":" + name;
+            string key = type.FullName + ":" + name + ":" + maxParams;
             MethodInfo m;
             if (s_methods.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && t != typeof(MonoBehaviour) && m == null; t = t.BaseType)
                 foreach (MethodInfo mi in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                    if (mi.Name == name && mi.GetParameters().Length <= 1 && (m == null || mi.GetParameters().Length > 0)) m = mi;
+                    if (mi.Name == name && mi.GetParameters().Length <= maxParams && (m == null || mi.GetParameters().Length > 0)) m = mi;
             s_methods[key] = m;
             return m;
         }
 
-        internal static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name) != null; }
+        /// <summary>The parameterless method Invoke and InvokeRepeating call, or null.</summary>
+        internal static MethodInfo Invokable(MonoBehaviour mb, string name) { return Find(mb.GetType(), name, 0); }
 
-        internal static void Call(MonoBehaviour mb, string name, object arg)
+        internal static void Call(MonoBehaviour mb, string name, object arg) { Call(mb, Find(mb.GetType(), name, 1), arg); }
+
+        internal static void Call(MonoBehaviour mb, MethodInfo m, object arg)
         {
-            MethodInfo m = Find(mb.GetType(), name);
             if (m == null) return;
             try
             {
                 m.Invoke(mb, m.GetParameters().Length == 0 ? null : new object[] { arg });
             }
-            catch (TargetInvocationException e)
+            catch (Exception e)
             {
-                Debug.LogError(e.InnerException.ToString());
+                Debug.LogError((e is TargetInvocationException ? e.InnerException : e).ToString());
             }
         }
 

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Object, the root of Unity's engine objects: names, Instantiate (deep clone
 // of a hierarchy with references remapped), deferred Destroy and the "destroyed equals null" rule.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -75,21 +74,10 @@ namespace UnityEngine
             return null;
         }
 
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Copy(original, null, false); }
+        public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Copy(original, null); }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone.Copy(original, parent, false); }
+        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone.Copy(original, parent); }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-        {
-            T copy = (T)Clone.Copy(original, null, false);
-            Transform t = copy is GameObject ? (copy as GameObject).transform : (copy as Component).transform;
-            t.position = position;
-            t.rotation = rotation;
-            return copy;
-        }
-
-        public static Object Instantiate(Object original) { return Clone.Copy(original, null, false); }
-
-        public static Object Instantiate(Object original, Transform parent) { return Clone.Copy(original, parent, false); }
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Clone.Copy(original, null, position, rotation); }
     }
 }

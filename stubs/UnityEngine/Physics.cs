@@ -6,17 +6,14 @@ namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Impulse = 1 }
 
-    public enum RigidbodyConstraints { None = 0, FreezeAll = 126 }
+    public enum RigidbodyConstraints { None = 0 }
 
     /// <summary>A force a script added to a Rigidbody (stand-in only, for tests to read).</summary>
     public struct AddedForce
     {
-        public string kind;          // "relative" or "explosion"
-        public Vector3 force;        // relative: the force vector
+        public Vector3 force;        // AddRelativeForce: the force vector
         public ForceMode mode;
-        public float explosionForce; // explosion: strength, centre, radius
-        public Vector3 position;
-        public float radius;
+        public float explosionForce; // AddExplosionForce: its strength
     }
 
     public class Rigidbody : Component
@@ -33,12 +30,12 @@ namespace UnityEngine
 
         public void AddRelativeForce(Vector3 force, ForceMode mode)
         {
-            forces.Add(new AddedForce { kind = "relative", force = force, mode = mode });
+            forces.Add(new AddedForce { force = force, mode = mode });
         }
 
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
         {
-            forces.Add(new AddedForce { kind = "explosion", explosionForce = explosionForce, position = explosionPosition, radius = explosionRadius });
+            forces.Add(new AddedForce { explosionForce = explosionForce });
         }
     }
 
@@ -58,7 +55,6 @@ namespace UnityEngine
 
         public Collider collider { get; private set; }
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics

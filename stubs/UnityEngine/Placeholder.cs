@@ -51,21 +51,19 @@ namespace UnityEngine
                 {
                     if (f.GetValue(c) != null) continue;
                     Type ft = f.FieldType;
+                    Type et = ft.IsArray ? ft.GetElementType() : ListElement(ft);
                     if (IsRef(ft))
                     {
                         f.SetValue(c, Child(c, ft, f.Name));
                     }
-                    else if (ft.IsArray && IsRef(ft.GetElementType()))
+                    else if (et != null && IsRef(et))
                     {
-                        Array a = Array.CreateInstance(ft.GetElementType(), ListEntries);
-                        for (int i = 0; i < ListEntries; i++) a.SetValue(Child(c, ft.GetElementType(), f.Name + i), i);
+                        IList l = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(et));
+                        for (int i = 0; i < ListEntries; i++) l.Add(Child(c, et, f.Name + i));
+                        if (!ft.IsArray) { f.SetValue(c, l); continue; }
+                        Array a = Array.CreateInstance(et, l.Count);
+                        l.CopyTo(a, 0);
                         f.SetValue(c, a);
-                    }
-                    else if (ListElement(ft) != null && IsRef(ListElement(ft)))
-                    {
-                        IList l = (IList)Activator.CreateInstance(ft);
-                        for (int i = 0; i < ListEntries; i++) l.Add(Child(c, ListElement(ft), f.Name + i));
-                        f.SetValue(c, l);
                     }
                 }
             }

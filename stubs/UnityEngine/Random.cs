@@ -7,6 +7,5 @@ namespace UnityEngine
         public static float value { get { return System.Random.Shared.NextSingle(); } }
         // max exclusive, as Unity's int overload.
         public static int Range(int min, int max) { return min >= max ? min : System.Random.Shared.Next(min, max); }
-        public static float Range(float min, float max) { return min + (max - min) * value; }
     }
 }

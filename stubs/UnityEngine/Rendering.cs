@@ -39,16 +39,11 @@ namespace UnityEngine
     {
         Material m_material;
 
-        public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public Material sharedMaterial { get { return m_material; } set { m_material = value; } }
 
-        /// <summary>As in Unity, reading material gives this renderer its own material.</summary>
-        public Material material
-        {
-            get { if (m_material == null) m_material = new Material(); return m_material; }
-            set { m_material = value; }
-        }
+        /// <summary>This renderer's material: a new white Material made on first read (there is no shared
+        /// material here to copy); a copy made by Instantiate shares it.</summary>
+        public Material material { get { return m_material ?? (m_material = new Material()); } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -57,18 +52,14 @@ namespace UnityEngine
 
     public class ParticleSystem : Component { }
 
-    /// <summary>The legacy Animation component; Play counts the plays.</summary>
+    /// <summary>The legacy Animation component; Play does nothing.</summary>
     public class Animation : Behaviour
     {
-        public int playCount;
-
-        public bool Play() { playCount++; return true; }
+        public bool Play() { return true; }
     }
 
     public class TextAsset : Object
     {
-        public TextAsset() : this("") { }
-
         public TextAsset(string text) { this.text = text; }
 
         public string text { get; internal set; }

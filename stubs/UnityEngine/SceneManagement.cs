@@ -4,14 +4,6 @@
 using System;
 using System.Collections.Generic;
 
-namespace UnityEngine
-{
-    public class AsyncOperation
-    {
-        public bool isDone { get; internal set; }
-    }
-}
-
 namespace UnityEngine.SceneManagement
 {
     public struct Scene
@@ -19,12 +11,11 @@ namespace UnityEngine.SceneManagement
         public string name { get; internal set; }
     }
 
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {
         static string s_pending;
-        static AsyncOperation s_op;
         static Scene s_active;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
@@ -33,23 +24,16 @@ namespace UnityEngine.SceneManagement
 
         public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
 
-        public static AsyncOperation LoadSceneAsync(string sceneName)
-        {
-            s_pending = sceneName;
-            s_op = new AsyncOperation();
-            return s_op;
-        }
+        public static void LoadSceneAsync(string sceneName) { s_pending = sceneName; }
 
         internal static void ApplyPending()
         {
             if (s_pending == null) return;
             string name = s_pending;
-            AsyncOperation op = s_op;
             s_pending = null;
             foreach (GameObject go in new List<GameObject>(GameObject.AllObjects()))
                 if (go.transform.parent == null && !go.m_dontDestroy) go.DestroyNow();
             s_active = new Scene { name = name };
-            op.isDone = true;
             if (sceneLoaded != null) sceneLoaded(s_active, LoadSceneMode.Single);
         }
     }

@@ -1,12 +1,11 @@
 // Stand-in for UnityEngine.Transform and RectTransform: the hierarchy, and local and world position,
 // rotation and scale composed through the parents. Every object's transform is a RectTransform here,
 // since most of the game's objects are UI and nothing needs a 3D object to lack one.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_parent;
         internal readonly List<Transform> m_children = new List<Transform>();
@@ -21,8 +20,6 @@ namespace UnityEngine
         public int childCount { get { return m_children.Count; } }
 
         public Transform GetChild(int index) { return m_children[index]; }
-
-        public IEnumerator GetEnumerator() { return m_children.ToArray().GetEnumerator(); }
 
         public void SetParent(Transform p) { SetParent(p, true); }
 
@@ -73,7 +70,7 @@ namespace UnityEngine
             return t;
         }
 
-        public Vector3 lossyScale
+        Vector3 lossyScale
         {
             get
             {
@@ -96,14 +93,14 @@ namespace UnityEngine
             set { localPosition = m_parent == null ? value : m_parent.InverseTransformPoint(value); }
         }
 
-        public Vector3 TransformPoint(Vector3 p)
+        Vector3 TransformPoint(Vector3 p)
         {
             Vector3 s = new Vector3(p.x * localScale.x, p.y * localScale.y, p.z * localScale.z);
             Vector3 w = localRotation * s + localPosition;
             return m_parent == null ? w : m_parent.TransformPoint(w);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
+        Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 l = m_parent == null ? p : m_parent.InverseTransformPoint(p);
             Vector3 r = Inverse(localRotation) * (l - localPosition);

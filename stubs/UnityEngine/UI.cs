@@ -61,11 +61,8 @@ namespace UnityEngine.UI
     {
         float m_value;
 
-        public float minValue { get; set; } = 0f;
-
-        public float maxValue { get; set; } = 1f;
-
-        public float value { get { return m_value; } set { m_value = Mathf.Clamp(value, minValue, maxValue); } }
+        // Kept within the default range of a new slider, 0 to 1.
+        public float value { get { return m_value; } set { m_value = Mathf.Clamp01(value); } }
     }
 
     public class InputField : Selectable
@@ -100,7 +97,7 @@ namespace UnityEngine.UI
 
         public void AddVert(UIVertex v) { m_verts.Add(v); }
 
-        public void AddTriangle(int idx0, int idx1, int idx2) { m_indices.Add(idx0); m_indices.Add(idx1); m_indices.Add(idx2); }
+        void AddTriangle(int idx0, int idx1, int idx2) { m_indices.Add(idx0); m_indices.Add(idx1); m_indices.Add(idx2); }
 
         public void AddUIVertexQuad(UIVertex[] verts)
         {
