@@ -102,6 +102,8 @@ namespace Player
                 if (text != null) Console.WriteLine(Path(go.transform) + " text \"" + text.text + "\"");
                 if (slider != null) Console.WriteLine(Path(go.transform) + " value " + slider.value.ToString(CultureInfo.InvariantCulture));
                 if (button != null) Console.WriteLine(Path(go.transform) + " button " + (button.interactable ? "interactable" : "not interactable"));
+                foreach (MonoBehaviour view in go.GetComponents<MonoBehaviour>())
+                    if (view.GetType().Assembly == typeof(MainMenuView).Assembly) Console.WriteLine(Path(go.transform) + " open " + view.GetType().Name);
             }
         }
 
