@@ -10,7 +10,8 @@ namespace Player
 {
     /// <summary>
     /// Starts the game and reads commands, one a line, from standard input or the file named on the
-    /// command line: wait S, Type.method [args], Type[N].method [args], mouse X Y, key escape, show, quit.
+    /// command line: wait S, Type.method [args], Type[N].method [args], mouse X Y, key escape, show,
+    /// hit A B, enter A B, exit A B, quit.
     /// </summary>
     public static class Program
     {
@@ -36,6 +37,7 @@ namespace Player
                     Console.WriteLine("error: " + (e is TargetInvocationException ? e.InnerException : e).Message);
                 }
             }
+            FrameLoop.Pause();
         }
 
         static void Run(string line)
@@ -45,6 +47,9 @@ namespace Player
             else if (parts[0] == "mouse") Input.mousePosition = new Vector3(float.Parse(parts[1], CultureInfo.InvariantCulture), float.Parse(parts[2], CultureInfo.InvariantCulture), 0);
             else if (parts[0] == "key") { Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true)); FrameLoop.Step(1f / 30f); }
             else if (parts[0] == "show") Show();
+            else if (parts[0] == "hit") Named(parts[1]).gameObject.SendMessage("OnCollisionEnter", new Collision(Named(parts[2]).GetComponent<Collider>()));
+            else if (parts[0] == "enter") Named(parts[1]).gameObject.SendMessage("OnTriggerEnter", Named(parts[2]).GetComponent<Collider>());
+            else if (parts[0] == "exit") Named(parts[1]).gameObject.SendMessage("OnTriggerExit", Named(parts[2]).GetComponent<Collider>());
             else Call(parts);
         }
 
@@ -52,27 +57,12 @@ namespace Player
         {
             int dot = parts[0].LastIndexOf('.');
             if (dot < 0) throw new ArgumentException("unknown command " + parts[0]);
-            string typeName = parts[0].Substring(0, dot);
             string method = parts[0].Substring(dot + 1);
-            int index = 0;
-            int br = typeName.IndexOf('[');
-            if (br >= 0)
-            {
-                index = int.Parse(typeName.Substring(br + 1, typeName.Length - br - 2));
-                typeName = typeName.Substring(0, br);
-            }
-            Type type = FindType(typeName);
-            if (type == null) throw new ArgumentException("unknown type " + typeName);
-            List<Component> found = new List<Component>();
-            foreach (GameObject go in FrameLoop.SceneObjects())
-                if (go.activeInHierarchy)
-                    foreach (Component c in go.GetComponents<Component>())
-                        if (type.IsInstanceOfType(c)) found.Add(c);
-            if (index >= found.Count) throw new ArgumentException("no active " + typeName + "[" + index + "]");
+            Component target = Named(parts[0].Substring(0, dot));
             MethodInfo m = null;
-            foreach (MethodInfo mi in type.GetMethods(BindingFlags.Public | BindingFlags.Instance))
+            foreach (MethodInfo mi in target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
                 if (mi.Name == method && mi.GetParameters().Length == parts.Length - 1) m = mi;
-            if (m == null) throw new ArgumentException("unknown method " + typeName + "." + method + " with " + (parts.Length - 1) + " arguments");
+            if (m == null) throw new ArgumentException("unknown method " + parts[0] + " with " + (parts.Length - 1) + " arguments");
             ParameterInfo[] ps = m.GetParameters();
             object[] values = new object[ps.Length];
             for (int i = 0; i < ps.Length; i++)
@@ -80,7 +70,28 @@ namespace Player
                 Type pt = ps[i].ParameterType;
                 values[i] = pt.IsEnum ? Enum.Parse(pt, parts[i + 1]) : Convert.ChangeType(parts[i + 1], pt, CultureInfo.InvariantCulture);
             }
-            m.Invoke(found[index], values);
+            m.Invoke(target, values);
+        }
+
+        /// <summary>The component named Type or Type[N]: the N-th of that type on an active object, from 0.</summary>
+        static Component Named(string name)
+        {
+            int index = 0;
+            int br = name.IndexOf('[');
+            if (br >= 0)
+            {
+                index = int.Parse(name.Substring(br + 1, name.Length - br - 2));
+                name = name.Substring(0, br);
+            }
+            Type type = FindType(name);
+            if (type == null) throw new ArgumentException("unknown type " + name);
+            List<Component> found = new List<Component>();
+            foreach (GameObject go in FrameLoop.SceneObjects())
+                if (go.activeInHierarchy)
+                    foreach (Component c in go.GetComponents<Component>())
+                        if (type.IsInstanceOfType(c)) found.Add(c);
+            if (index >= found.Count) throw new ArgumentException("no active " + name + "[" + index + "]");
+            return found[index];
         }
 
         static Type FindType(string name)

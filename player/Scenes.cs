@@ -6,8 +6,9 @@ using UnityEngine.SceneManagement;
 namespace Player
 {
     /// <summary>
-    /// What the missing scene files would hold: the root of each scene, built when the scene loads.
-    /// The blank placeholders fill in the rest.
+    /// What the missing scene files would hold: the root of each scene, the MainGame ground and wall,
+    /// and the menu's objects whose start-up state is the opposite of a placeholder's, built when
+    /// the scene loads. The blank placeholders fill in the rest; Prefabs fills the prefabs.
     /// </summary>
     public static class Scenes
     {
@@ -18,6 +19,7 @@ namespace Player
         {
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.GetFullPath(saveFolder));
             if (!s_hooked) UnityEngine.SceneManagement.SceneManager.sceneLoaded += Build;
+            Resources.Prefabs = Prefabs.Make;
             s_hooked = true;
             UnityEngine.SceneManagement.SceneManager.LoadScene("Load");
             FrameLoop.Step(1f / 30f);
@@ -30,7 +32,15 @@ namespace Player
             {
                 GameObject menu = FrameLoop.NewPlaceholder("MainMenu");
                 menu.transform.SetParent(FrameLoop.NewPlaceholder("Canvas").transform, false);
-                menu.AddComponent<MainMenuView>();
+                MainMenuView view = menu.AddComponent<MainMenuView>();
+                view.m_skipBtn.gameObject.SetActive(false);
+                view.m_btnBg.gameObject.SetActive(false);
+                view.m_lockTips1.gameObject.SetActive(false);
+                view.m_lockTips2.gameObject.SetActive(false);
+                view.m_GetGunTips.gameObject.SetActive(true);
+                view.m_GetSkinTips.gameObject.SetActive(true);
+                new GameObject("Ground").AddComponent<PlantView>();
+                new GameObject("Wall").AddComponent<WallView>();
             }
         }
     }

@@ -116,6 +116,19 @@ public class MainMenuView : MonoBehaviour
 
     }
 
+    void OnApplicationPause(bool pause)
+    {
+        if (pause)
+        {
+            Util.Singleton<GameManager>.Instance.OnPause();
+            Util.Singleton<SigninManager>.Instance.OnPause();
+        }
+        else
+        {
+            Util.Singleton<GameManager>.Instance.OnResume();
+        }
+    }
+
     void showSign()
     {
         if (Util.Singleton<SigninManager>.Instance.IsCanSignin())

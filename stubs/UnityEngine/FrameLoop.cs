@@ -86,6 +86,15 @@ namespace UnityEngine
         /// <summary>Makes a blank placeholder object in the scene, standing in for a scene object that is not here.</summary>
         public static GameObject NewPlaceholder(string name) { return Placeholder.Make(name, true); }
 
+        /// <summary>Makes a plain object outside the scene, a part of a prefab that is not here.</summary>
+        public static GameObject NewPrefab(string name) { return new GameObject(name, false); }
+
+        /// <summary>The app leaves the screen: the scripts of every active object receive OnApplicationPause(true).</summary>
+        public static void Pause()
+        {
+            foreach (GameObject go in GameObject.AllObjects()) go.SendMessage("OnApplicationPause", true);
+        }
+
         /// <summary>Queues work from any thread to run on the main thread during the next frame.</summary>
         public static void Post(Action a)
         {

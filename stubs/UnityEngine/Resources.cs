@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.Resources: the game's assets are not here, so a prefab path gives a blank
-// placeholder prefab (one per path, outside the scene), an art or sound path a blank asset named
-// after the path, and a TextAsset the file with that path under the Resources folder beside the build.
+// placeholder prefab (one per path, outside the scene) unless player/ supplies its contents, an art
+// or sound path a blank asset named after the path, and a TextAsset the file with that path under
+// the Resources folder beside the build.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +11,9 @@ namespace UnityEngine
     public static class Resources
     {
         static readonly Dictionary<string, Object> s_loaded = new Dictionary<string, Object>();
+
+        /// <summary>Stand-in only: what a prefab holds where the game's code looks inside it, by path; player/ sets it (null: a blank placeholder).</summary>
+        public static Func<string, GameObject> Prefabs;
 
         internal static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
@@ -25,7 +29,7 @@ namespace UnityEngine
             Object o;
             if (s_loaded.TryGetValue(key, out o) && o != null) return o;
             string last = path.Substring(path.LastIndexOf('/') + 1);
-            if (type == typeof(GameObject)) o = Placeholder.Make(last, false);
+            if (type == typeof(GameObject)) o = (Prefabs == null ? null : Prefabs(path)) ?? Placeholder.Make(last, false);
             else if (typeof(Component).IsAssignableFrom(type)) o = ((GameObject)Load(path, typeof(GameObject))).GetComponent(type);
             else { o = (Object)Activator.CreateInstance(type, true); o.name = last; }
             s_loaded[key] = o;
