@@ -918,10 +918,7 @@ public class DataParse
                             byteAlignIndex = index % tIndex;
                             if (byteAlignIndex != 0)
                             {
-                                // isArray is still 0 here, because it is only set on the next
-                                // line, so this step adds nothing and alignment comes only from
-                                // the common step below.
-                                index += (tIndex - byteAlignIndex) * isArray;
+                                index += tIndex - byteAlignIndex;
                             }
                             isArray = GetArrayLengthByAttribute(fi);
                             length = isArray * DataParse.GetStructLength(elementType);//T类型数据占用的字节数

@@ -112,7 +112,7 @@ public class ScrollViewListener : MonoBehaviour, IDragHandler, IBeginDragHandler
         CheckCurIndex();
         var targetPos = m_PageVector[CurIndex];
         content.DOLocalMoveX(m_PageVector[CurIndex], 0.5f);
-        Toggle(index);
+        Toggle(CurIndex);
         if (OnPageChange != null)
             OnPageChange(CurIndex);
     }

@@ -17,9 +17,9 @@ public class UserInfo
     public int[] m_ballTp = NewTp(BALL_MAX);   //球解锁
     public int m_diamond;              //钻石
     public int m_toolnum_1;            //炸弹
-    public int m_toolnum_2;            //黑洞
-    public int m_toolnum_3;            //无限火力
-    public int m_toolnum_4;            //散弹
+    public int m_toolnum_2;            //无限火力
+    public int m_toolnum_3;            //散弹
+    public int m_toolnum_4;            //黑洞
     public float m_hbVal;              //红包金额
     public bool SoundState = true;     //声音
     public bool YaoState = true;       //震动

@@ -14,7 +14,7 @@ using Xunit;
 public class LibraryTests : GameTest
 {
     [StructLayout(LayoutKind.Sequential, Pack = 4)]
-    public struct LibItem { public short m_id; public int m_num; }
+    public struct LibItem { public int m_num; public short m_id; }
 
     [StructLayout(LayoutKind.Sequential, Pack = 4)]
     public struct LibMsg
@@ -36,6 +36,9 @@ public class LibraryTests : GameTest
 
     [StructLayout(LayoutKind.Sequential, Pack = 8)]
     public struct LibPack8 { public byte m_a; public long m_b; public short m_c; public int m_d; }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct LibItems { public byte m_a; [MyType(2), MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)] public LibItem[] m_items; public byte m_b; }
 
     [StructLayout(LayoutKind.Sequential, Pack = 1)]
     public struct LibRows { [MyType(0x0203)] public byte[][] m_rows; public int[] m_rest; }
@@ -136,6 +139,10 @@ public class LibraryTests : GameTest
         Assert.Equal(24, DataParse.GetStructLength<LibPack8>());
         Assert.Equal(Native(p8), DataParse.StructToBytes(p8));
         Assert.Equal(4, DataParse.BytesToStruct<LibPack8>(Native(p8)).m_d);
+        // A struct array at an unaligned offset is aligned when measured too, as the writer aligns it.
+        LibItems li = new LibItems { m_a = 1, m_items = new[] { new LibItem { m_id = 2, m_num = 3 }, new LibItem() }, m_b = 4 };
+        Assert.Equal(Native(li), DataParse.StructToBytes(li));
+        Assert.Equal(24, DataParse.GetStructLength<LibItems>());
 
         // A byte[][] sized 0x0203 is 2 rows of 3; an unsized last int[] takes the whole ints left.
         LibRows r = new LibRows { m_rows = new[] { new byte[] { 1, 2, 3 }, new byte[] { 4, 5, 6 } }, m_rest = new[] { 7, 8 } };

@@ -335,6 +335,7 @@ public class ScriptTests : GameTest
         s.SetCurIndex(9);
         Run(0.6f);
         Assert.Equal(-910f, content.localPosition.x, 2);
+        Assert.Equal(Color.green, dots[3].color);
         Drag(s, 500, 300);
         Run(0.4f);
         Assert.Equal(-910f, content.localPosition.x, 2);
