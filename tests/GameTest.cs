@@ -51,7 +51,7 @@ public abstract class GameTest : IDisposable
     static void ClearWorld()
     {
         foreach (GameObject go in new List<GameObject>(FrameLoop.SceneObjects()))
-            if (go.transform.parent == null) UnityEngine.Object.DestroyImmediate(go);
+            if (go.transform.parent == null) UnityEngine.Object.Destroy(go);
         FrameLoop.Step(0.01f);
         foreach (Type t in typeof(GameManager).Assembly.GetTypes())
             for (Type b = t.BaseType; b != null; b = b.BaseType)

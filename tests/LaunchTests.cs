@@ -20,7 +20,7 @@ public class LaunchTests : GameTest
         Assert.Equal("最高得分:0", Menu.m_rEndTxt.text);
         Assert.True(Menu.m_bg1.gameObject.activeSelf && !Menu.m_bg2.gameObject.activeSelf);
         AudioSource music = GameObject.Find("AudioManager").GetComponent<AudioSource>();
-        Assert.True(music.isPlaying && music.clip.name == "bgm");
+        Assert.Equal(new[] { "bgm" }, music.played);
         Assert.True(Menu.m_SigninView.gameObject.activeSelf);
         Assert.True(Menu.m_Hbopenview.gameObject.activeSelf);
         Assert.Contains("[Android] isCatchAd", Output);

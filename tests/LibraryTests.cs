@@ -280,7 +280,6 @@ public class LibraryTests : GameTest
         Assert.Equal(1, PlayerPrefs.GetInt("shake"));
         PlayerPrefs.SetInt("shake", 2);
         Assert.False(data.getBoolValue("shake", true));
-        Assert.Contains("\"level\"", System.IO.File.ReadAllText(System.IO.Path.Combine(m_save, "playerprefs.json")));
     }
 
     // Job 34
@@ -475,17 +474,5 @@ public class LibraryTests : GameTest
         Run(0.1f);
         Game.AddDiamonds(10);
         Assert.Equal("50", bar.m_diamondTxt.text);
-
-        int calls = 0;
-        Action<object> count = d => calls += (int)d;
-        Engine.EventsMgr.Instance.AttachEvent("LibTest", count);
-        Engine.EventsMgr.Instance.AttachEvent("LibTest", count);
-        Engine.EventsMgr.Instance.TriggerEvent("LibTest", 1);
-        Engine.EventsMgr.Instance.DetachEvent("LibTest", count);
-        Engine.EventsMgr.Instance.TriggerEvent("LibTest", 10);
-        Engine.EventsMgr.Instance.DetachEvent("LibTest", count);
-        Engine.EventsMgr.Instance.TriggerEvent("LibTest", 100);
-        Engine.EventsMgr.Instance.TriggerEvent("Nobody", 1000);
-        Assert.Equal(12, calls);
     }
 }

@@ -33,8 +33,7 @@ public class MenuTests : GameTest
     public void SettingsTurnSoundAndVibrationOffAndAreSaved()
     {
         Launch();
-        AudioSource bgm = Source(0), eff = Source(1);
-        Assert.True(bgm.isPlaying);
+        AudioSource eff = Source(1);
         Menu.m_btnBg.gameObject.SetActive(false); // the panel is closed in the scene
         Menu.clickSysBtn();
         Assert.True(Menu.m_btnBg.gameObject.activeSelf);
@@ -43,7 +42,6 @@ public class MenuTests : GameTest
         Menu.clickSharkBtn();
         Assert.True(Menu.m_soundoffBtn.gameObject.activeSelf);
         Assert.True(Menu.m_sharkoffBtn.gameObject.activeSelf);
-        Assert.False(bgm.isPlaying);
         int played = eff.played.Count;
         Menu.clickSysBtn();
         Assert.Equal(played, eff.played.Count);
@@ -52,13 +50,13 @@ public class MenuTests : GameTest
 
         Restart();
         Assert.False(User.SoundState || User.YaoState);
-        Assert.True(Source(0) == null || !Source(0).isPlaying);
+        Assert.Null(Source(0));
         Menu.m_btnBg.gameObject.SetActive(false);
         Menu.clickSysBtn();
         Assert.True(Menu.m_soundoffBtn.gameObject.activeSelf && Menu.m_sharkoffBtn.gameObject.activeSelf);
         Menu.clickSoundBtn();
         Menu.clickSharkBtn();
-        Assert.True(Source(0).isPlaying);
+        Assert.Equal(new[] { "bgm" }, Source(0).played);
         ControlsBase<AndroidControl>.Instance.PlayShock(100);
         Assert.Contains("[Android] vibrate(100)", Output);
     }
@@ -86,6 +84,26 @@ public class MenuTests : GameTest
         Assert.Equal("140", Menu.m_PublicView.m_diamondTxt.text);
         Assert.Equal(2, User.m_playDays);
         Assert.False(Menu.m_SigninView.gameObject.activeSelf);
+
+        // the days cycle 1 to 7; signing again the same day gives nothing; streak extras add on
+        SigninInfo info = SigninManager.Instance.m_SigninInfo;
+        int[] gifts = { 100, 150, 220, 280, 350, 20 };
+        for (int d = 0; d < gifts.Length; d++)
+        {
+            SignedYesterday();
+            int had = User.m_diamond;
+            Menu.m_SigninView.clickSign();
+            Assert.Equal((d + 2) % 7 + 1, info.NoConSigninDays);
+            Assert.Equal(gifts[d], User.m_diamond - had);
+        }
+        int now = User.m_diamond;
+        Assert.True(SigninManager.Instance.DoSignin(true));
+        Assert.Equal(now, User.m_diamond);
+        Assert.Equal(1, info.NoConSigninDays);
+        SignedYesterday();
+        info.ConSigninDays = 5;
+        SigninManager.Instance.DoSignin(true);
+        Assert.Equal(120 + 100, User.m_diamond - now);
     }
 
     [Fact]
@@ -142,35 +160,11 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void SignInCyclesDaysOneToSevenAndAddsStreakExtras()
-    {
-        Launch();
-        SigninInfo info = SigninManager.Instance.m_SigninInfo;
-        int[] gifts = { 20, 60, 100, 150, 220, 280, 350, 20 };
-        for (int d = 0; d < gifts.Length; d++)
-        {
-            SignedYesterday();
-            int had = User.m_diamond;
-            Menu.m_SigninView.clickSign();
-            Assert.Equal(d % 7 + 1, info.NoConSigninDays);
-            Assert.Equal(gifts[d], User.m_diamond - had);
-        }
-        int now = User.m_diamond;
-        Assert.True(SigninManager.Instance.DoSignin(true));
-        Assert.Equal(now, User.m_diamond);
-        Assert.Equal(1, info.NoConSigninDays);
-
-        SignedYesterday();
-        info.ConSigninDays = 5;
-        SigninManager.Instance.DoSignin(true);
-        Assert.Equal(120 + 100, User.m_diamond - now);
-    }
-
-    [Fact]
     public void StreakIsTrueOnlyForTheDayAfterTheLastSignIn()
     {
         // Checks every last date of the past 800 days against the calendar; which month-end or
-        // leap-year branch decides depends on today's date.
+        // leap-year branch decides depends on today's date. The year mend (31 December of an
+        // earlier year is no streak) is only exercised when the test runs on 1 January.
         SigninManager sm = SigninManager.Instance;
         MethodInfo isCon = typeof(SigninManager).GetMethod("IsConSignIn", BindingFlags.NonPublic | BindingFlags.Instance);
         DateTime today = DateTime.Now.Date;
@@ -204,7 +198,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void ABrokenSaveIsRepairedAndOutOfRangeSelectionsReset()
+    public void ABrokenSaveIsRepairedOutOfRangeSelectionsResetAndLevel100UnlocksAll()
     {
         SaveUser("{\"m_missInd\":0,\"m_selectGunInd\":12,\"m_selectViewInd\":6,\"m_diamond\":5,"
             + "\"m_gunTp\":[],\"m_viewTp\":[0,1],\"m_ballTp\":[1,1,1,1,1,1,1,1,1,1,1,1]}");
@@ -219,13 +213,10 @@ public class MenuTests : GameTest
         Assert.Equal(0, User.m_selectGunInd);
         Assert.Equal(0, User.m_selectViewInd);
         Assert.True(Menu.m_bg1.gameObject.activeSelf);
-    }
 
-    [Fact]
-    public void LevelOneHundredUnlocksEveryGunAndView()
-    {
+        // selections in range stay, owned or not; level 100 unlocks every gun and view
         SaveUser("{\"m_missInd\":99,\"m_selectGunInd\":11,\"m_selectViewInd\":5}");
-        Launch();
+        Restart();
         Assert.Equal(11, User.m_selectGunInd);
         Assert.True(Menu.m_bg6.gameObject.activeSelf);
         Assert.Equal(0, User.m_gunTp[11] + User.m_viewTp[5]);

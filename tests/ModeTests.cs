@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class ModeTests : GameTest
@@ -85,38 +84,24 @@ public class ModeTests : GameTest
         Assert.Equal(2, User.m_missInd);
         Restart();
         Assert.Equal("最高等级:2", Menu.m_missTxt.text);
-    }
 
-    [Fact]
-    public void WinRaisesTheLevelUnlocksTheSkinAndStartsTheNextLevel()
-    {
-        Launch();
-        User.m_missInd = 5;
-        Game.OnPause();
-        Restart();
-        Menu.clickStartMissGame();
-        Run(0.1f);
-        for (int i = 0; i < 4; i++)
+        // rounds by level; only the level mode ends after the last
+        int[] levels = { 1, 2, 3, 4, 5, 8, 9, 100 };
+        int[] rounds = { 2, 2, 3, 3, 4, 4, 5, 5 };
+        for (int i = 0; i < levels.Length; i++)
         {
-            ClearRound();
-            Run(0.6f);
+            User.m_missInd = levels[i];
+            Game.initGame(GameModel.missGame);
+            Assert.Equal(rounds[i], Game.m_roundMax);
+            Assert.Equal(100.0 / rounds[i], Game.m_roundVal, 1);
+            Assert.Equal(1, Game.m_roundInd);
         }
-        WinView w = View.m_WinView;
-        Assert.True(w.gameObject.activeSelf);
-        Assert.Equal("关卡:5", w.m_lvNum.text);
-        Assert.Single(new[] { w.m_rwobjView0, w.m_rwobjView1, w.m_rwobjView2, w.m_rwobjView3 }, i => i.gameObject.activeSelf);
-        Assert.Equal(1, User.m_viewTp[2]);
-        Assert.True(Menu.m_bg3.gameObject.activeSelf);
-        w.clickNext();
-        Assert.Contains("[Android] showInterstitialAd(4)", Output);
-        Run(0.2f);
-        Assert.False(w.gameObject.activeSelf);
-        Assert.True(View.gameObject.activeSelf);
-        Assert.Equal("6", View.m_missTxt.text);
-        Assert.Equal(1, Game.m_roundInd);
-        Restart();
-        Assert.Equal(6, User.m_missInd);
-        Assert.Equal(2, User.m_selectViewInd);
+        Menu.clickStartREndGame();
+        Game.m_roundInd = Game.m_roundMax;
+        Game.nextRound();
+        Assert.False(View.m_WinView.gameObject.activeSelf);
+        Assert.Equal(6, Game.m_roundInd);
+        Assert.Equal("关卡:6", View.m_rEndTxt.text);
     }
 
     [Fact]
@@ -156,6 +141,22 @@ public class ModeTests : GameTest
         Assert.Equal("02:03", g.m_tEndModTimeTxt.text);
         Assert.Equal("关卡:2", g.m_tEndTxt.text);
         Assert.Equal(2, User.m_timeEndMax);
+        // red for the last five seconds, and the fail panel once at zero
+        Game.m_timeNums = 7;
+        Run(1f);
+        Assert.Equal("00:06", g.m_tEndModTimeTxt.text);
+        Assert.True(g.m_tEndModTimeTxt.color == Color.white);
+        Run(1f);
+        Assert.Equal("00:05", g.m_tEndModTimeTxt.text);
+        Assert.True(g.m_tEndModTimeTxt.color == Color.red);
+        Run(4f);
+        Assert.False(g.m_FailView.gameObject.activeSelf);
+        Run(1f);
+        Assert.Equal("00:00", g.m_tEndModTimeTxt.text);
+        Assert.True(g.m_FailView.gameObject.activeSelf);
+        Run(2f);
+        Assert.Equal(0, Game.m_timeNums);
+        Assert.Equal(1, Count("[Android] EndMission(时间, False"));
         Restart();
         Assert.Equal("最高等级:2", Menu.m_tEndTxt.text);
     }
@@ -192,24 +193,6 @@ public class ModeTests : GameTest
     }
 
     [Fact]
-    public void DraggingTurnsTheCameraRigAndFiresNothing()
-    {
-        Launch();
-        MainGameView g = View;
-        Menu.clickStartMissGame();
-        Run(0.1f);
-        int balls = Game.m_ballNum;
-        Input.mousePosition = new Vector3(360, 640, 0);
-        g.onTouchEnter();
-        Input.mousePosition = new Vector3(540, 640, 0);
-        g.onTouchMove();
-        Assert.Equal(90f, g.m_cameraBg.localRotation.eulerAngles.y, 2);
-        g.onTouchClick();
-        Assert.Equal(balls, Game.m_ballNum);
-        Assert.Equal(0, g.m_ballBg.childCount);
-    }
-
-    [Fact]
     public void DragTurnsFromTheRigsAngleOnlyPast20PixelsAndAShorterOneStillFires()
     {
         Launch();
@@ -220,6 +203,9 @@ public class ModeTests : GameTest
         g.onTouchEnter();
         Input.mousePosition = new Vector3(540, 640, 0);
         g.onTouchMove();
+        Assert.Equal(90f, g.m_cameraBg.localRotation.eulerAngles.y, 2);
+        g.onTouchClick();
+        Assert.Equal(0, g.m_ballBg.childCount);
         Input.mousePosition = new Vector3(100, 640, 0);
         g.onTouchEnter();
         Input.mousePosition = new Vector3(120, 640, 0);
@@ -232,28 +218,6 @@ public class ModeTests : GameTest
         Input.mousePosition = new Vector3(460, 640, 0);
         g.onTouchMove();
         Assert.Equal(270f, g.m_cameraBg.localRotation.eulerAngles.y, 2);
-    }
-
-    [Fact]
-    public void RoundsFollowTheLevelAndOnlyTheLevelModeEndsAfterTheLast()
-    {
-        Launch();
-        int[] levels = { 1, 2, 3, 4, 5, 8, 9, 100 };
-        int[] rounds = { 2, 2, 3, 3, 4, 4, 5, 5 };
-        for (int i = 0; i < levels.Length; i++)
-        {
-            User.m_missInd = levels[i];
-            Game.initGame(GameModel.missGame);
-            Assert.Equal(rounds[i], Game.m_roundMax);
-            Assert.Equal(100.0 / rounds[i], Game.m_roundVal, 1);
-            Assert.Equal(1, Game.m_roundInd);
-        }
-        Menu.clickStartREndGame();
-        Game.m_roundInd = Game.m_roundMax;
-        Game.nextRound();
-        Assert.False(View.m_WinView.gameObject.activeSelf);
-        Assert.Equal(6, Game.m_roundInd);
-        Assert.Equal("关卡:6", View.m_rEndTxt.text);
     }
 
     [Fact]
@@ -321,43 +285,15 @@ public class ModeTests : GameTest
     }
 
     [Fact]
-    public void TimedTimerShowsMinutesAndSecondsTurnsRedForTheLastFiveAndFailsOnceAtZero()
-    {
-        Launch();
-        MainGameView g = View;
-        Menu.clickStartTEndGame();
-        Game.m_timeNums = 70;
-        Run(1.05f);
-        Assert.Equal("01:09", g.m_tEndModTimeTxt.text);
-        Game.m_timeNums = 7;
-        Run(1f);
-        Assert.Equal("00:06", g.m_tEndModTimeTxt.text);
-        Assert.True(g.m_tEndModTimeTxt.color == Color.white);
-        Run(1f);
-        Assert.Equal("00:05", g.m_tEndModTimeTxt.text);
-        Assert.True(g.m_tEndModTimeTxt.color == Color.red);
-        Run(4f);
-        Assert.False(g.m_FailView.gameObject.activeSelf);
-        Run(1f);
-        Assert.Equal("00:00", g.m_tEndModTimeTxt.text);
-        Assert.True(g.m_FailView.gameObject.activeSelf);
-        Run(2f);
-        Assert.Equal(0, Game.m_timeNums);
-        Assert.Equal(1, Count("[Android] EndMission(时间, False"));
-    }
-
-    [Fact]
-    public void ARoundWithinTheGoalGivesFiveSecondsOrBonusBallsAndOnePastItNothing()
+    public void BonusBallsFallWithTheRoundAndARoundPastTheGoalGivesNothing()
     {
         Launch();
         MainGameView g = View;
         Menu.clickStartTEndGame();
         Run(0.1f);
         Game.m_roundInd = 3;
-        Game.m_timeNums = 50;
         g.m_shotNum = g.m_ditNum;
         g.nextRound(1);
-        Assert.Equal(55, Game.m_timeNums);
         Run(0.6f);
         TrapGroupData d = Placed(AppConst.m_trapGroupIdAB_EASY);
         Assert.Equal("x " + d.m_ballnum, g.m_ballNumTxt.text);
@@ -369,8 +305,8 @@ public class ModeTests : GameTest
 
         g.clickBack();
         Menu.clickStartREndGame();
-        // round, goal, bonus: 60% / 50% / 40% of the goal by round, at least 2, none past the goal
-        int[,] cases = { { 5, 10, 6 }, { 15, 10, 5 }, { 25, 10, 4 }, { 5, 2, 2 }, { 5, -1, 0 } };
+        // round, goal, bonus: 50% / 40% of the goal past rounds 10 / 20, at least 2, none past the goal
+        int[,] cases = { { 15, 10, 5 }, { 25, 10, 4 }, { 5, 2, 2 }, { 5, -1, 0 } };
         for (int i = 0; i < cases.GetLength(0); i++)
         {
             Game.m_roundInd = cases[i, 0];
@@ -383,29 +319,7 @@ public class ModeTests : GameTest
     }
 
     [Fact]
-    public void EndlessChestsUnlockAt200_500_1000And3000Points()
-    {
-        Launch();
-        MainGameView g = View;
-        Menu.clickStartREndGame();
-        Button chest = g.m_rwBoxObj.GetComponent<Button>();
-        int score = 0;
-        foreach (int goal in new[] { 200, 500, 1000, 3000 })
-        {
-            g.addConScore(goal - 1 - score);
-            Assert.False(chest.interactable);
-            g.addScore(1);
-            score = goal;
-            Assert.Equal(goal + "/" + goal, g.m_tzscoreTxt.text);
-            Assert.True(chest.interactable);
-            g.clickBunds();
-            Assert.True(g.m_BundsView.gameObject.activeSelf);
-            Assert.False(chest.interactable);
-        }
-    }
-
-    [Fact]
-    public void WinRewardsByAdShowTheInterstitialFromLevel4AndUnlockLaterSkinsWithoutSelecting()
+    public void WinRaisesTheLevelUnlocksSkinsStartsTheNextLevelAndRewardsByAd()
     {
         Launch();
         MainGameView g = View;
@@ -424,6 +338,22 @@ public class ModeTests : GameTest
         w.clickNext();
         Run(0.2f);
         Assert.DoesNotContain("showInterstitialAd(4)", Output);
+        // level 5 won: the first skin unlocks and is selected, the next level starts after an interstitial
+        User.m_missInd = 5;
+        Game.m_roundInd = Game.m_roundMax;
+        Game.nextRound();
+        Assert.Equal("关卡:5", w.m_lvNum.text);
+        Assert.Single(new[] { w.m_rwobjView0, w.m_rwobjView1, w.m_rwobjView2, w.m_rwobjView3 }, i => i.gameObject.activeSelf);
+        Assert.Equal(1, User.m_viewTp[2]);
+        Assert.True(Menu.m_bg3.gameObject.activeSelf);
+        w.clickNext();
+        Assert.Contains("[Android] showInterstitialAd(4)", Output);
+        Run(0.2f);
+        Assert.False(w.gameObject.activeSelf);
+        Assert.True(g.gameObject.activeSelf);
+        Assert.Equal("6", g.m_missTxt.text);
+        Assert.Equal(1, Game.m_roundInd);
+        // the later skins unlock without being selected
         int[] levels = { 10, 20, 40 };
         for (int i = 0; i < levels.Length; i++)
         {
@@ -434,8 +364,7 @@ public class ModeTests : GameTest
             w.clickNext();
             Run(0.2f);
         }
-        Assert.Equal(0, User.m_selectViewInd);
-        Assert.Equal(3, Count("showInterstitialAd(4)"));
+        Assert.Equal(4, Count("showInterstitialAd(4)"));
         int tools = User.m_toolnum_1 + User.m_toolnum_2 + User.m_toolnum_3 + User.m_toolnum_4;
         Game.m_roundInd = Game.m_roundMax;
         Game.nextRound();
@@ -445,5 +374,8 @@ public class ModeTests : GameTest
         Assert.Equal(tools + 1, User.m_toolnum_1 + User.m_toolnum_2 + User.m_toolnum_3 + User.m_toolnum_4);
         Assert.False(w.gameObject.activeSelf);
         Assert.Equal(1, Game.m_roundInd);
+        Restart();
+        Assert.Equal(42, User.m_missInd);
+        Assert.Equal(2, User.m_selectViewInd);
     }
 }

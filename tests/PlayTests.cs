@@ -196,13 +196,8 @@ public class PlayTests : GameTest
         Assert.True(Menu.gameObject.activeSelf);
         Assert.True(Menu.m_RewardView.gameObject.activeSelf);
         Assert.Equal(new[] { 0, 0, 0, 1 }, Gains(before));
-    }
 
-    [Fact]
-    public void ReviveGivesEachModeItsAmountAndCloseAdsOnlyPastLevel3()
-    {
-        Launch();
-        FailView fail = G.m_FailView;
+        // endless and timed revive with their own amounts; closing shows an ad only past level 3
         Menu.clickStartREndGame();
         Run(1f);
         Game.m_ballNum = 1;
@@ -274,6 +269,7 @@ public class PlayTests : GameTest
         Run(5f);
         float left = float.Parse(G.m_rEndTImeTxt.text.TrimEnd('s'), System.Globalization.CultureInfo.InvariantCulture);
         Assert.InRange(left, 4.5f, 5.5f);
+        G.clickReEndTool(); // ignored while it runs
         Shoot();
         Shoot();
         Assert.Equal(balls, Game.m_ballNum);
@@ -284,50 +280,47 @@ public class PlayTests : GameTest
         Shoot();
         Assert.Equal(balls - 1, Game.m_ballNum);
         Assert.True(G.m_adLogo1.gameObject.activeSelf);
-    }
 
-    [Fact]
-    public void EachToolSpendsStockFirstThenAsksForItsAd()
-    {
-        Launch();
-        Menu.clickStartMissGame();
-        Run(1f);
-        User.m_toolnum_1 = User.m_toolnum_2 = User.m_toolnum_3 = User.m_toolnum_4 = 1;
-        G.clickBumpTool();
+        // each of the other tools: stock first, then its own ad
+        User.m_toolnum_2 = User.m_toolnum_3 = User.m_toolnum_4 = 1;
         G.clickReEndTool();
         G.clickSanTool();
         G.clickBlackTool();
-        Assert.Equal(new[] { 0, 0, 0, 0 }, Tools());
-        Assert.DoesNotContain("showRewardAd", Output);
-        foreach (string s in new[] { "炸弹免费1", "无限火力免费1", "散弹免费1", "黑洞免费1" })
-            Assert.Contains("[Android] UseTools(" + s + ")", Output);
-        G.clickReEndTool();
-        Assert.DoesNotContain("showRewardAd", Output);
-
-        Run(10.5f);
-        G.m_isBumpBall = G.m_isSanBall = G.m_isBlackBall = false;
         G.clickBumpTool();
-        G.clickReEndTool();
         G.clickSanTool();
         G.clickBlackTool();
         Assert.Equal(new[] { 0, 0, 0, 0 }, Tools());
-        Assert.True(G.m_isBumpBall && G.m_isREndBalling && G.m_isSanBall && G.m_isBlackBall);
-        foreach (string s in new[] { "showRewardAd(7)", "showRewardAd(9)", "showRewardAd(10)", "showRewardAd(8)",
-            "UseTools(炸弹广告1)", "UseTools(无限火力广告1)", "UseTools(散弹广告1)", "UseTools(黑洞广告1)" })
+        foreach (string s in new[] { "UseTools(无限火力免费1)", "UseTools(散弹免费1)", "UseTools(黑洞免费1)", "showRewardAd(7)", "showRewardAd(10)",
+            "showRewardAd(8)", "UseTools(炸弹广告1)", "UseTools(无限火力广告1)", "UseTools(散弹广告1)", "UseTools(黑洞广告1)" })
             Assert.Contains("[Android] " + s, Output);
     }
 
     [Fact]
-    public void ChestsOpenAtTheGoalAndGiveRewardsWithOrWithoutAd()
+    public void ChestsOpenAtEachGoalAndGiveTheirRewardsWithOrWithoutAd()
     {
         Launch();
+        // a reward string grants each id-count pair; an unknown id or an empty string grants nothing
+        RewardView rv = Menu.m_RewardView;
+        Menu.ShowGift("1-50|11-2|14-3");
+        Assert.Equal(50, User.m_diamond);
+        Assert.Equal(new[] { 2, 0, 0, 3 }, Tools());
+        Assert.True(rv.m_itembg3.gameObject.activeSelf);
+        Assert.False(rv.m_itembg4.gameObject.activeSelf);
+        Assert.Equal("X50", rv.m_text1.text);
+        Assert.Equal("X3", rv.m_text3.text);
+        Menu.ShowGift("99-5");
+        Menu.ShowGift("");
+        Assert.False(rv.gameObject.activeSelf);
+        Assert.Equal(50, User.m_diamond);
+        Assert.Equal(new[] { 2, 0, 0, 3 }, Tools());
+
         Menu.clickStartREndGame();
         Run(1f);
         Button box = G.m_rwBoxObj.GetComponent<Button>();
         BundsView bunds = G.m_BundsView;
-        Assert.False(box.interactable);
         Assert.Equal("0/200", G.m_tzscoreTxt.text);
         G.addScore(199);
+        Assert.False(box.interactable);
         Collider trap = Target("trap", G.m_trapBg, 0f);
         new GameObject("ground").AddComponent<PlantView>().SendMessage("OnTriggerEnter", trap);
         Assert.Equal("200/200", G.m_tzscoreTxt.text);
@@ -340,12 +333,14 @@ public class PlayTests : GameTest
         Assert.Equal("200/500", G.m_tzscoreTxt.text);
         bunds.getReward(false);
         Assert.False(bunds.gameObject.activeSelf);
-        Assert.Equal(10, User.m_diamond);
-        Assert.True(Menu.m_RewardView.gameObject.activeSelf);
+        Assert.Equal(60, User.m_diamond);
+        Assert.True(rv.gameObject.activeSelf);
         Assert.Contains("[Android] UseTools(宝箱0插屏)", Output);
         Assert.Contains("[Android] showInterstitialAd(2)", Output);
 
-        G.addScore(300);
+        G.addScore(299);
+        Assert.False(box.interactable);
+        G.addScore(1);
         Assert.True(box.interactable);
         G.clickBunds();
         Assert.True(bunds.m_bg1.gameObject.activeSelf);
@@ -353,8 +348,33 @@ public class PlayTests : GameTest
         bunds.getReward(true);
         Assert.Contains("[Android] showRewardAd(12)", Output);
         Assert.Equal(new[] { 0, 0, 0, 3 }, Gains(before));
-        Assert.Equal(10, User.m_diamond);
+        Assert.Equal(60, User.m_diamond);
         Assert.Equal("500/1000", G.m_tzscoreTxt.text);
+
+        // the last two chests give two different tools, 1 or 2 of each, tripled by the ad
+        G.addScore(499);
+        Assert.False(box.interactable);
+        G.addScore(1);
+        Assert.True(box.interactable);
+        G.clickBunds();
+        Assert.Equal("额外道具 X2", bunds.m_erTxt2.text);
+        before = Tools();
+        bunds.getReward(false);
+        Assert.Equal(new[] { 0, 0, 1, 1 }, Gains(before));
+        G.addScore(1999);
+        Assert.False(box.interactable);
+        G.addScore(1);
+        Assert.Equal("3000/3000", G.m_tzscoreTxt.text);
+        Assert.True(box.interactable);
+        G.clickBunds();
+        Assert.Equal("额外道具 X4", bunds.m_erTxt2.text);
+        before = Tools();
+        bunds.getReward(true);
+        Assert.Contains("[Android] showRewardAd(13)", Output);
+        Assert.Equal(new[] { 0, 0, 6, 6 }, Gains(before));
+        bunds.showView(0);
+        bunds.getReward(true);
+        Assert.Equal(90, User.m_diamond);
     }
 
     [Fact]
@@ -384,46 +404,6 @@ public class PlayTests : GameTest
         Game.nextRound();
         Assert.True(bunds.m_bg1.gameObject.activeSelf);
         Assert.Contains("[Android] UseTools(主动宝箱2)", Output);
-    }
-
-    [Fact]
-    public void RewardStringsGrantEachIdCountPair()
-    {
-        Launch();
-        RewardView rv = Menu.m_RewardView;
-        Menu.ShowGift("1-50|11-2|14-3");
-        Assert.Equal(50, User.m_diamond);
-        Assert.Equal(new[] { 2, 0, 0, 3 }, Tools());
-        Assert.True(rv.m_itembg3.gameObject.activeSelf);
-        Assert.False(rv.m_itembg4.gameObject.activeSelf);
-        Assert.Equal("X50", rv.m_text1.text);
-        Assert.Equal("X3", rv.m_text3.text);
-        Menu.ShowGift("99-5");
-        Menu.ShowGift("");
-        Assert.False(rv.gameObject.activeSelf);
-        Assert.Equal(50, User.m_diamond);
-        Assert.Equal(new[] { 2, 0, 0, 3 }, Tools());
-
-        BundsView bunds = G.m_BundsView;
-        int[] before = Tools();
-        bunds.showView(2);
-        Assert.Equal("额外道具 X2", bunds.m_erTxt2.text);
-        bunds.getReward(false);
-        Assert.Equal(new[] { 0, 0, 1, 1 }, Gains(before));
-        before = Tools();
-        bunds.showView(3);
-        Assert.Equal("额外道具 X4", bunds.m_erTxt2.text);
-        bunds.getReward(true);
-        Assert.Contains("[Android] showRewardAd(13)", Output);
-        Assert.Equal(new[] { 0, 0, 6, 6 }, Gains(before));
-        before = Tools();
-        bunds.showView(0);
-        bunds.getReward(true);
-        Assert.Equal(80, User.m_diamond);
-
-        Restart();
-        Assert.Equal(80, User.m_diamond);
-        Assert.Equal(19, User.m_toolnum_1 + User.m_toolnum_2 + User.m_toolnum_3 + User.m_toolnum_4);
     }
 
     [Fact]

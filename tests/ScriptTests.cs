@@ -44,6 +44,7 @@ public class ScriptTests : GameTest
     public void ButtonFeedbackScalesOnPressAndPlaysClickAndCloseSounds()
     {
         Launch();
+        EventControl.Instance.Init();
         GameObject panel = Obj("panel");
         panel.AddComponent<AddBtnPressComponent>();
         GameObject start = Obj("start", panel), close = Obj("close", panel);
@@ -58,41 +59,35 @@ public class ScriptTests : GameTest
         Assert.Equal(1, Plays("B02"));
         Assert.Equal(1, Plays("button"));
         Press(close, true);
+        Press(close, false);
         Assert.Equal(1, Plays("B01"));
         Assert.Equal(1, Plays("B02"));
         Assert.Equal(2, Plays("button"));
-    }
 
-    [Fact]
-    public void ButtonPressKeepsTheMirrorSignLogsOneLongPressAndClickSoundsAreAttachedOnce()
-    {
-        EventControl.Instance.Init();
-        EventControl.Instance.Init();
-        GameObject btn = Obj("flip");
-        btn.AddComponent<OnButtonPressed>();
+        // a mirrored button stays mirrored; a long press logs once (each of its two scripts), a
+        // short one or leaving the button does not
         Vector3[] scales = { new Vector3(-1, 1, 1), new Vector3(1, -1, 1), new Vector3(-1, -1, 1) };
         foreach (Vector3 s in scales)
         {
-            btn.transform.localScale = s;
-            Press(btn, true);
-            Close(new Vector3(s.x * 0.92f, s.y * 0.92f, 0.92f), btn.transform.localScale);
-            Press(btn, false);
-            Close(s, btn.transform.localScale);
+            start.transform.localScale = s;
+            Press(start, true);
+            Close(new Vector3(s.x * 0.92f, s.y * 0.92f, 0.92f), start.transform.localScale);
+            Press(start, false);
+            Close(s, start.transform.localScale);
         }
-        Assert.Equal(3, Plays("B02"));
         Run(0.5f);
         Assert.Equal(0, Logs("长按"));
-        Press(btn, true);
+        Press(start, true);
         Run(1f);
-        Assert.Equal(1, Logs("长按"));
-        Press(btn, false);
-        Press(btn, true);
+        Assert.Equal(2, Logs("长按"));
+        Press(start, false);
+        Press(start, true);
         Run(0.1f);
-        Press(btn, false);
-        Press(btn, true);
-        btn.GetComponent<OnButtonPressed>().OnPointerExit(new PointerEventData());
+        Press(start, false);
+        Press(start, true);
+        foreach (IPointerExitHandler h in start.GetComponents<IPointerExitHandler>()) h.OnPointerExit(new PointerEventData());
         Run(1f);
-        Assert.Equal(1, Logs("长按"));
+        Assert.Equal(2, Logs("长按"));
     }
 
     [Fact]
@@ -184,9 +179,15 @@ public class ScriptTests : GameTest
     public void PopDialogControlOpensDialogsTipsAndLoadingUnderTheSceneParents()
     {
         Launch();
-        GameObject secPage = Obj("SecPage"), canvas = Obj("SecPageCanvas");
+        GameObject secPage = Obj("SecPage", null, false), canvas = Obj("SecPageCanvas");
         string box = "Prefab/Public/DialogueBox";
         foreach (string n in new[] { "tip", "button", "button1", "close" }) Part(box, n);
+        // no dialog without an active SecPage or a prefab path
+        Assert.Null(PopDialogControl.Instance.popSecPageDialog(box, () => { }));
+        Assert.Null(PopDialogControl.Instance.popDialogueBox());
+        secPage.SetActive(true);
+        Assert.Null(PopDialogControl.Instance.popSecPageDialog("", () => { }));
+        Assert.Equal(0, secPage.transform.childCount);
         int yes = 0, no = 0;
         GameObject dlg = PopDialogControl.Instance.popSecPageDialog(box, "再来一局?", () => yes++, () => no++);
         Assert.Same(secPage.transform, dlg.transform.parent);
@@ -197,36 +198,17 @@ public class ScriptTests : GameTest
         Click(dlg, "close");
         Assert.Equal(1, yes);
         Assert.Equal(2, no);
+        // with one callback only "button" calls it
+        dlg = PopDialogControl.Instance.popSecPageDialog(box, () => yes++);
+        Click(dlg, "button");
+        Click(dlg, "close");
+        Assert.Equal(2, yes);
 
         PopDialogControl.Instance.popTipsDialog("钻石不足!");
         TipsDialogView tips = secPage.GetComponentInChildren<TipsDialogView>();
         Assert.Equal("钻石不足!", tips.m_Content.text);
 
-        PopDialogControl.Instance.OpenLoading();
-        Assert.NotNull(canvas.transform.Find("loading(Clone)"));
-        PopDialogControl.Instance.CloseLoading();
-        Run(0.05f);
-        Assert.Null(canvas.transform.Find("loading(Clone)"));
-    }
-
-    [Fact]
-    public void PopDialogControlNeedsAnActiveSecPageAndWiresOnlyButtonForOneCallback()
-    {
-        string box = "Prefab/Public/DialogueBox";
-        foreach (string n in new[] { "button", "close" }) Part(box, n);
-        GameObject secPage = Obj("SecPage", null, false);
-        Assert.Null(PopDialogControl.Instance.popSecPageDialog(box, () => { }));
-        Assert.Null(PopDialogControl.Instance.popDialogueBox());
-        secPage.SetActive(true);
-        Assert.Null(PopDialogControl.Instance.popSecPageDialog("", () => { }));
-        Assert.Equal(0, secPage.transform.childCount);
-        int n1 = 0;
-        GameObject dlg = PopDialogControl.Instance.popSecPageDialog(box, () => n1++);
-        Click(dlg, "button");
-        Click(dlg, "close");
-        Assert.Equal(1, n1);
-
-        GameObject canvas = Obj("SecPageCanvas");
+        // each OpenLoading adds a cover, each CloseLoading takes one away
         PopDialogControl.Instance.OpenLoading();
         PopDialogControl.Instance.OpenLoading();
         PopDialogControl.Instance.CloseLoading();
@@ -235,7 +217,7 @@ public class ScriptTests : GameTest
     }
 
     [Fact]
-    public void OpenViewMakesOneRewardDialogAndReopensIt()
+    public void OpenViewMakesOneRewardDialogReopensItAndRefusesASecond()
     {
         string path = "Prefab/Public/RewardDialog";
         RewardDialogView.OpenView(path);
@@ -248,22 +230,15 @@ public class ScriptTests : GameTest
         Assert.True(view.gameObject.activeSelf);
         Assert.Same(view, Find<RewardDialogView>());
         Assert.Null(Find<RewardDialogView>(1));
-    }
-
-    [Fact]
-    public void SecondViewInstanceIsRefusedAndADestroyedViewIsMadeAgain()
-    {
-        string path = "Prefab/Public/RewardDialog";
-        RewardDialogView.OpenView(path);
-        RewardDialogView first = RewardDialogView.Instance;
-        first.gameObject.AddComponent<RewardDialogView>();
+        // a second instance is refused; a destroyed view is made again
+        view.gameObject.AddComponent<RewardDialogView>();
         Assert.Contains("Can't have two instances of a view", Output);
-        Assert.Same(first, RewardDialogView.Instance);
-        Object.Destroy(first.gameObject);
+        Assert.Same(view, RewardDialogView.Instance);
+        Object.Destroy(view.gameObject);
         Run(0.05f);
         RewardDialogView.OpenView(path);
         Assert.True(RewardDialogView.Instance != null);
-        Assert.NotSame(first, RewardDialogView.Instance);
+        Assert.NotSame(view, RewardDialogView.Instance);
     }
 
     // A pager as the scene holds it: content and four page dots.
@@ -300,27 +275,7 @@ public class ScriptTests : GameTest
         int page = -1;
         ScrollViewListener.OnPageChange = i => page = i;
         Assert.Equal(890f, content.localPosition.x);
-        Drag(s, 500, 300);
-        Run(0.4f);
-        Assert.Equal(290f, content.localPosition.x, 2);
-        Assert.Equal(1, page);
-        Assert.Equal(Color.green, dots[1].color);
-        Assert.Equal(Color.white, dots[0].color);
-        Drag(s, 300, 500);
-        Run(0.4f);
-        Assert.Equal(890f, content.localPosition.x, 2);
-        Assert.Equal(0, page);
-        Assert.Equal(Color.green, dots[0].color);
-        Assert.Equal(Color.white, dots[1].color);
-        ScrollViewListener.OnPageChange = null;
-    }
-
-    [Fact]
-    public void ShortDragSnapsBackAndPagesStayWithinTheFour()
-    {
-        RectTransform content;
-        List<Image> dots;
-        ScrollViewListener s = Pager(out content, out dots);
+        // a short drag snaps back; no page before the first; a drag while moving is dropped
         content.localPosition = new Vector3(880, 0, 0);
         Drag(s, 500, 497);
         Run(0.3f);
@@ -332,6 +287,10 @@ public class ScriptTests : GameTest
         Drag(s, 500, 300);
         Run(0.4f);
         Assert.Equal(290f, content.localPosition.x, 2);
+        Assert.Equal(1, page);
+        Assert.Equal(Color.green, dots[1].color);
+        Assert.Equal(Color.white, dots[0].color);
+        // set past the last page: the last one, and none after it
         s.SetCurIndex(9);
         Run(0.6f);
         Assert.Equal(-910f, content.localPosition.x, 2);
@@ -339,6 +298,13 @@ public class ScriptTests : GameTest
         Drag(s, 500, 300);
         Run(0.4f);
         Assert.Equal(-910f, content.localPosition.x, 2);
+        Drag(s, 300, 500);
+        Run(0.4f);
+        Assert.Equal(-310f, content.localPosition.x, 2);
+        Assert.Equal(2, page);
+        Assert.Equal(Color.green, dots[2].color);
+        Assert.Equal(Color.white, dots[3].color);
+        ScrollViewListener.OnPageChange = null;
     }
 
     // The mesh Text builds: a 10 x 10 quad a character ('\n' included), 20 apart, lines 20 apart downwards.
@@ -370,7 +336,7 @@ public class ScriptTests : GameTest
     }
 
     [Fact]
-    public void TextSpacingAndGradientReshapeTheTextMesh()
+    public void TextSpacingAndGradientReshapeTheTextMeshAndSkipWhenOffOrWithoutText()
     {
         GameObject go = Obj("title");
         go.AddComponent<Text>().text = "ab\ncd";
@@ -385,18 +351,13 @@ public class ScriptTests : GameTest
                 Assert.Equal(left[q] + (k >= 2 ? 10 : 0), Vert(vh, q * 4 + k).position.x);
         Assert.Equal(new Color32(255, 0, 0, 255), Vert(vh, 1).color);
         Assert.Equal(new Color32(0, 0, 255, 255), Vert(vh, 12).color);
-    }
 
-    [Fact]
-    public void GradientBlendsAroundItsCentreAndEffectsSkipWhenOffOrWithoutText()
-    {
-        GameObject go = Obj("label");
-        go.AddComponent<Text>().text = "a";
-        UICustomTextGradient g = go.AddComponent<UICustomTextGradient>();
+        // the gradient blends around its centre and skips when off; spacing needs a Text
+        go.GetComponent<Text>().text = "a";
         g.topColor = new Color32(255, 255, 255, 255);
         g.bottomColor = new Color32(0, 0, 0, 255);
         g.center = 0.25f;
-        VertexHelper vh = new VertexHelper();
+        vh = new VertexHelper();
         foreach (float y in new[] { 0f, 1f, 8f, 5f }) vh.AddVert(new UIVertex { position = new Vector3(0, y) });
         g.ModifyMesh(vh);
         Assert.Equal(new Color32(63, 63, 63, 255), Vert(vh, 1).color);

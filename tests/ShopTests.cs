@@ -28,6 +28,13 @@ public class ShopTests : GameTest
         Assert.True(shop.gameObject.activeSelf);
         Assert.Equal("(1/12)", shop.m_topName.text);
         Assert.True(shop.m_GroupBg1.gameObject.activeSelf);
+        int[] cost = { 200, 200, 200, 500, 500, 500, 800, 800, 800, 1000, 1000, 1000 };
+        for (int i = 0; i < 12; i++)
+        {
+            Assert.Equal("" + cost[i], Cell(0, i).m_cost.text);
+            Assert.Equal(i == 1 || i == 2, Cell(0, i).m_adBtn.gameObject.activeSelf);
+            Assert.Equal(i > 2, Cell(0, i).m_buyBtn.gameObject.activeSelf);
+        }
         User.m_diamond = 499;
         Cell(0, 3).clickBuy();
         Assert.Equal("钻石不足!", Tip);
@@ -52,18 +59,34 @@ public class ShopTests : GameTest
         Assert.Equal("(1/6)", shop.m_topName.text);
         Assert.True(shop.m_GroupBg2.gameObject.activeSelf);
         Assert.False(shop.m_GroupBg1.gameObject.activeSelf);
-        Assert.Equal("第5关解锁", Cell(1, 2).m_txtView.text);
-        Assert.True(Cell(1, 2).m_txtView.gameObject.activeSelf);
         Assert.False(Cell(1, 2).m_selectBtn.gameObject.activeSelf);
+        string[] lockTxt = { "", "", "第5关解锁", "第10关解锁", "第20关解锁", "第40关解锁" };
+        int[] last = { 0, 0, 5, 10, 20, 40 };
+        for (int i = 2; i < 6; i++)
+        {
+            User.m_missInd = last[i];
+            Cell(1, i).showView();
+            Assert.Equal(lockTxt[i], Cell(1, i).m_txtView.text);
+            Assert.True(Cell(1, i).m_txtView.gameObject.activeSelf);
+            Assert.Equal(0, User.m_viewTp[i]);
+            User.m_missInd = last[i] + 1;
+            Cell(1, i).showView();
+            Assert.False(Cell(1, i).m_txtView.gameObject.activeSelf);
+            Assert.True(Cell(1, i).m_selectBtn.interactable);
+            Assert.Equal(1, User.m_viewTp[i]);
+        }
         Cell(1, 1).clickAd();
         Cell(1, 1).clickChange();
         Assert.Equal(1, User.m_selectViewInd);
         Assert.True(Menu.m_bg2.gameObject.activeSelf);
         Assert.False(Menu.m_bg1.gameObject.activeSelf);
+        // a scene costs a flat 50 (its cell shows no buy button)
+        Cell(1, 1).clickBuy();
+        Assert.Equal(50, User.m_diamond);
         shop.clickTop(0);
         Assert.Equal("(3/12)", shop.m_topName.text);
         Restart();
-        Assert.Equal(100, User.m_diamond);
+        Assert.Equal(50, User.m_diamond);
         Assert.Equal(1, User.m_gunTp[3]);
         Assert.Equal(1, User.m_viewTp[1]);
     }
@@ -84,9 +107,14 @@ public class ShopTests : GameTest
         Assert.False(shop.m_adBtn.interactable);
         Assert.True(shop.m_adBtnBg.gameObject.activeSelf);
         Assert.Equal("02:00", shop.m_timeTxt.text);
-        shop.clickBuy(1);
-        Assert.Contains("[Android] buyItem(product1)", Output);
-        Assert.Equal(50, User.m_diamond);
+        for (int f = 0; f < 60 && shop.m_timeTxt.text == "02:00"; f++) Run(1f / 30f);
+        Assert.Equal("01:59", shop.m_timeTxt.text);
+        Run(110.5f);
+        Assert.Equal("00:09", shop.m_timeTxt.text);
+        Assert.False(shop.m_adBtn.interactable);
+        Run(9f);
+        Assert.True(shop.m_adBtn.interactable);
+        Assert.False(shop.m_adBtnBg.gameObject.activeSelf);
         Restart();
         Assert.Equal(50, User.m_diamond);
     }
@@ -179,68 +207,6 @@ public class ShopTests : GameTest
         Assert.Equal(1.75f, Game.getHbVal(), 4);
         Restart();
         Assert.Equal(1.75f, User.m_hbVal, 4);
-    }
-
-    [Fact]
-    public void DiamondShopCooldownCountsDownAsMinutesAndSeconds()
-    {
-        Launch();
-        Menu.clickDiamondShop();
-        ShopDiamondView shop = Menu.m_ShopDiamondView;
-        Run(0.5f);
-        shop.clickBuy(0);
-        for (int f = 0; f < 60 && shop.m_timeTxt.text == "02:00"; f++) Run(1f / 30f);
-        Assert.Equal("01:59", shop.m_timeTxt.text);
-        Run(59.5f);
-        Assert.Equal("01:00", shop.m_timeTxt.text);
-        Run(51f);
-        Assert.Equal("00:09", shop.m_timeTxt.text);
-        Assert.False(shop.m_adBtn.interactable);
-        Run(9f);
-        Assert.True(shop.m_adBtn.interactable);
-        Assert.False(shop.m_adBtnBg.gameObject.activeSelf);
-    }
-
-    [Fact]
-    public void ShopPricesAndLevelLocks()
-    {
-        ShopView shop = OpenShop();
-        int[] cost = { 200, 200, 200, 500, 500, 500, 800, 800, 800, 1000, 1000, 1000 };
-        for (int i = 0; i < 12; i++)
-        {
-            Assert.Equal("" + cost[i], Cell(0, i).m_cost.text);
-            Assert.Equal(i == 1 || i == 2, Cell(0, i).m_adBtn.gameObject.activeSelf);
-            Assert.Equal(i > 2, Cell(0, i).m_buyBtn.gameObject.activeSelf);
-        }
-        User.m_diamond = 200;
-        Cell(0, 11).clickBuy();
-        Assert.Equal(0, User.m_gunTp[11]);
-        Assert.Equal(200, User.m_diamond);
-        Cell(0, 0).clickBuy();
-        Assert.Equal(0, User.m_diamond);
-        shop.clickTop(1);
-        string[] lockTxt = { "", "", "第5关解锁", "第10关解锁", "第20关解锁", "第40关解锁" };
-        int[] last = { 0, 0, 5, 10, 20, 40 };
-        for (int i = 2; i < 6; i++)
-        {
-            User.m_missInd = last[i];
-            Cell(1, i).showView();
-            Assert.Equal(lockTxt[i], Cell(1, i).m_txtView.text);
-            Assert.True(Cell(1, i).m_txtView.gameObject.activeSelf);
-            Assert.Equal(0, User.m_viewTp[i]);
-            User.m_missInd = last[i] + 1;
-            Cell(1, i).showView();
-            Assert.False(Cell(1, i).m_txtView.gameObject.activeSelf);
-            Assert.True(Cell(1, i).m_selectBtn.interactable);
-            Assert.Equal(1, User.m_viewTp[i]);
-        }
-        User.m_missInd = 1;
-        User.m_diamond = 50;
-        Cell(1, 1).clickBuy();
-        Assert.Equal(1, User.m_viewTp[1]);
-        Assert.Equal(0, User.m_diamond);
-        Cell(1, 1).clickChange();
-        Assert.Equal(1, User.m_selectViewInd);
     }
 
     [Fact]

@@ -13,7 +13,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public float volume { get { return m_volume; } set { m_volume = Mathf.Clamp01(value); } }
         public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
 
         /// <summary>Stand-in only: the names of the clips played, in order.</summary>
         [System.NonSerialized] public readonly List<string> played = new List<string>();
@@ -22,10 +21,9 @@ namespace UnityEngine
         {
             if (clip == null) return;
             played.Add(clip.name);
-            isPlaying = true;
         }
 
-        public void Stop() { isPlaying = false; }
+        public void Stop() { }
 
         public void PlayOneShot(AudioClip clip, float volumeScale)
         {

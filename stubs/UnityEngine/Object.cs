@@ -39,12 +39,6 @@ namespace UnityEngine
             FrameLoop.ScheduleDestroy(obj, t);
         }
 
-        public static void DestroyImmediate(Object obj)
-        {
-            if (obj == null) return;
-            obj.DestroyNow();
-        }
-
         internal virtual void DestroyNow() { m_destroyed = true; }
 
         internal Object CopyShallow()

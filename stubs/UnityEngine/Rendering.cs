@@ -13,9 +13,8 @@ namespace UnityEngine
     {
         public Material() { }
 
-        public Material(Shader shader) { this.shader = shader; }
+        public Material(Shader shader) { }
 
-        public Shader shader { get; set; }
         public Color color { get; set; } = Color.white;
         public Texture mainTexture { get; set; }
     }
