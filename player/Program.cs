@@ -47,10 +47,17 @@ namespace Player
             else if (parts[0] == "mouse") Input.mousePosition = new Vector3(float.Parse(parts[1], CultureInfo.InvariantCulture), float.Parse(parts[2], CultureInfo.InvariantCulture), 0);
             else if (parts[0] == "key") { Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), parts[1], true)); FrameLoop.Step(1f / 30f); }
             else if (parts[0] == "show") Show();
-            else if (parts[0] == "hit") Named(parts[1]).gameObject.SendMessage("OnCollisionEnter", new Collision(Named(parts[2]).GetComponent<Collider>()));
-            else if (parts[0] == "enter") Named(parts[1]).gameObject.SendMessage("OnTriggerEnter", Named(parts[2]).GetComponent<Collider>());
-            else if (parts[0] == "exit") Named(parts[1]).gameObject.SendMessage("OnTriggerExit", Named(parts[2]).GetComponent<Collider>());
+            else if (parts[0] == "hit") Contact("OnCollisionEnter", Named(parts[1]), Named(parts[2]));
+            else if (parts[0] == "enter") Contact("OnTriggerEnter", Named(parts[1]), Named(parts[2]));
+            else if (parts[0] == "exit") Contact("OnTriggerExit", Named(parts[1]), Named(parts[2]));
             else Call(parts);
+        }
+
+        /// <summary>The engine's contact on the user's word: A's object receives the message with B's collider.</summary>
+        public static void Contact(string message, Component a, Component b)
+        {
+            Collider c = b.GetComponent<Collider>();
+            a.gameObject.SendMessage(message, message == "OnCollisionEnter" ? (object)new Collision(c) : c);
         }
 
         static void Call(string[] parts)

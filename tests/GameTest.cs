@@ -81,6 +81,9 @@ public abstract class GameTest : IDisposable
         return null;
     }
 
+    /// <summary>The target lands on the MainGame ground, as the engine's trigger would report it.</summary>
+    protected static void Land(Component target) { Player.Program.Contact("OnTriggerEnter", Find<PlantView>(), target); }
+
     protected static GameManager Game { get { return Util.Singleton<GameManager>.Instance; } }
 
     protected static UserInfo User { get { return Util.Singleton<GameManager>.Instance.m_UserInfo; } }

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,5 +26,14 @@ public class LaunchTests : GameTest
         Assert.True(Menu.m_SigninView.gameObject.activeSelf);
         Assert.True(Menu.m_Hbopenview.gameObject.activeSelf);
         Assert.Contains("[Android] isCatchAd", Output);
+    }
+
+    [Fact]
+    public void ThePlayersLevelOneFileWinsTheLevel()
+    {
+        Player.Program.Main(new[] { Path.Combine(AppContext.BaseDirectory, "level1.txt") });
+        Assert.DoesNotContain("error:", Output);
+        Assert.Contains("[Android] EndMission(闯关, True, )", Output);
+        Assert.True(Menu.m_MainGameView.m_WinView.gameObject.activeSelf);
     }
 }

@@ -11,20 +11,24 @@ public class MenuTests : GameTest
     public void ProgressIsSavedAndLoaded()
     {
         Launch();
-        // A won level and shop unlocks, as WinView and ShopGridView set them, then the selections.
+        // A won level and a scene unlock, as WinView and ShopGridView set them; a cannon unlocked by
+        // ad and chosen in the shop, the scene chosen, the sign-in; then the app leaves the screen.
         User.m_missInd = 6;
         User.m_viewTp[2] = 1;
-        User.m_gunTp[3] = 1;
+        Menu.clickCannon();
+        Run(0.2f);
+        Find<ShopGridView>(1).clickAd();
+        Find<ShopGridView>(1).clickChange();
         Game.changeView(2);
-        Game.changeGun(3);
-        Menu.m_SigninView.clickAdSign();
+        Menu.m_SigninView.clickSign();
+        FrameLoop.Pause();
         Restart();
         Assert.Equal("最高等级:6", Menu.m_missTxt.text);
-        Assert.Equal("40", Menu.m_PublicView.m_diamondTxt.text);
-        Assert.Equal(new[] { 2, 2, 2, 2 }, new[] { User.m_toolnum_1, User.m_toolnum_2, User.m_toolnum_3, User.m_toolnum_4 });
+        Assert.Equal("20", Menu.m_PublicView.m_diamondTxt.text);
+        Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { User.m_toolnum_1, User.m_toolnum_2, User.m_toolnum_3, User.m_toolnum_4 });
         Assert.True(Menu.m_bg3.gameObject.activeSelf);
         Assert.False(Menu.m_bg1.gameObject.activeSelf);
-        Assert.Equal(3, User.m_selectGunInd);
+        Assert.Equal(1, User.m_selectGunInd);
         Assert.Equal(1, User.m_playDays);
         Assert.False(Menu.m_SigninView.gameObject.activeSelf);
     }
@@ -34,7 +38,6 @@ public class MenuTests : GameTest
     {
         Launch();
         AudioSource eff = Source(1);
-        Menu.m_btnBg.gameObject.SetActive(false); // the panel is closed in the scene
         Menu.clickSysBtn();
         Assert.True(Menu.m_btnBg.gameObject.activeSelf);
         Assert.False(Menu.m_soundoffBtn.gameObject.activeSelf);
@@ -51,7 +54,6 @@ public class MenuTests : GameTest
         Restart();
         Assert.False(User.SoundState || User.YaoState);
         Assert.Null(Source(0));
-        Menu.m_btnBg.gameObject.SetActive(false);
         Menu.clickSysBtn();
         Assert.True(Menu.m_soundoffBtn.gameObject.activeSelf && Menu.m_sharkoffBtn.gameObject.activeSelf);
         Menu.clickSoundBtn();
@@ -109,17 +111,19 @@ public class MenuTests : GameTest
     [Fact]
     public void RateUsAfterTwoPlayDaysIsSavedAndNoAdsAnswersUnpaid()
     {
+        Launch();
+        Assert.False(Menu.m_skipBtn.gameObject.activeSelf);
         SaveUser("{\"m_playDays\":1}");
-        LaunchWithSkipHidden(false);
+        Restart();
         Assert.False(Menu.m_skipBtn.gameObject.activeSelf);
         SaveUser("{\"m_playDays\":2}");
-        LaunchWithSkipHidden(true);
+        Restart();
         Assert.True(Menu.m_skipBtn.gameObject.activeSelf);
         Menu.skipMarket();
         Assert.Contains("[Android] skipMarket()", Output);
         Menu.clickNoAd();
         Assert.Contains("[Android] buyNoAd(1)", Output);
-        LaunchWithSkipHidden(true);
+        Restart();
         Assert.True(User.m_isClickSkip);
         Assert.False(Menu.m_skipBtn.gameObject.activeSelf);
     }
@@ -244,19 +248,5 @@ public class MenuTests : GameTest
     static void SaveUser(string userJson)
     {
         PlayerPrefs.SetString(LocalDataDefine.LOCAL_KEY_USER_SAVEDATA, "{\"m_UserInfo\":" + userJson + "}");
-    }
-
-    // A run whose scene holds the rate-us button hidden, as the stand-in's placeholder does not.
-    void LaunchWithSkipHidden(bool restart)
-    {
-        Action<Scene, LoadSceneMode> hide = (s, m) =>
-        {
-            MainMenuView v = UnityEngine.Object.FindObjectOfType<MainMenuView>();
-            if (v != null) v.m_skipBtn.gameObject.SetActive(false);
-        };
-        if (!restart) Player.Scenes.Start(m_save); // hooks the scene builder before hide
-        UnityEngine.SceneManagement.SceneManager.sceneLoaded += hide;
-        try { if (restart) Restart(); else Run(1.5f); }
-        finally { UnityEngine.SceneManagement.SceneManager.sceneLoaded -= hide; }
     }
 }

@@ -13,31 +13,13 @@ public class ModeTests : GameTest
         return Array.Find(table, d => bg.childCount == 1 && bg.GetChild(0).name == "TrapGroup_" + d.m_id + "(Clone)");
     }
 
-    // The placed layout as its prefab carries it: a TrapGroupView over a "trap" target and a
-    // "strap" group; both land on the ground trigger and the group's check ends the round.
+    // Every target of the placed group lands on the ground; the group's check then ends the round.
     static void ClearRound()
     {
-        GameObject group = View.m_trapBg.GetChild(0).gameObject;
-        BoxCollider trap = Piece(group, "trap"), strap = Piece(group, "strap");
-        TrapGroupView tg = group.AddComponent<TrapGroupView>();
-        tg.m_trapObjs = new[] { trap.gameObject.AddComponent<TrapView>() };
-        tg.m_strapObjs = new[] { strap.gameObject.AddComponent<STrapGroupView>() };
-        strap.gameObject.AddComponent<STrapView>().m_STrapGroupView = tg.m_strapObjs[0];
-        Run(0.1f);
-        GameObject ground = new GameObject("ground");
-        ground.AddComponent<PlantView>();
-        ground.SendMessage("OnTriggerEnter", trap);
-        ground.SendMessage("OnTriggerEnter", strap);
-        Run(0.5f);
-    }
-
-    static BoxCollider Piece(GameObject group, string tag)
-    {
-        GameObject go = new GameObject(tag);
-        go.tag = tag;
-        go.transform.SetParent(group.transform);
-        go.AddComponent<Rigidbody>();
-        return go.AddComponent<BoxCollider>();
+        Transform group = View.m_trapBg.GetChild(0);
+        foreach (TrapView trap in group.GetComponentsInChildren<TrapView>()) Land(trap);
+        Land(group.GetComponentInChildren<STrapView>());
+        Run(0.6f);
     }
 
     static void Tap(float x = 360)
@@ -116,12 +98,12 @@ public class ModeTests : GameTest
         Run(0.1f);
         int goal = g.m_ditNum;
         ClearRound();
-        Assert.Equal("2/200", g.m_tzscoreTxt.text);
+        Assert.Equal("3/200", g.m_tzscoreTxt.text);
         // no ball spent: the round was within the goal, so bonus balls
         Assert.Equal("x " + (30 + (int)(goal * 0.6)), g.m_ballNumTxt.text);
-        Assert.Equal(2, User.m_reEndMax);
+        Assert.Equal(3, User.m_reEndMax);
         Restart();
-        Assert.Equal("最高得分:2", Menu.m_rEndTxt.text);
+        Assert.Equal("最高得分:3", Menu.m_rEndTxt.text);
     }
 
     [Fact]

@@ -11,18 +11,6 @@ public class PlayTests : GameTest
 {
     static MainGameView G { get { return Menu.m_MainGameView; } }
 
-    /// <summary>A target as a trap-group prefab carries it: tagged, with a body and a collider.</summary>
-    static Collider Target(string tag, Transform parent, float z)
-    {
-        GameObject go = new GameObject(tag);
-        go.tag = tag;
-        go.transform.SetParent(parent);
-        go.transform.position = new Vector3(0f, 0f, z);
-        go.AddComponent<Rigidbody>();
-        if (tag != "strap") go.AddComponent<TrapView>();
-        return go.AddComponent<BoxCollider>();
-    }
-
     /// <summary>A tap on the touch area; returns the ball it fired.</summary>
     static BallView Shoot()
     {
@@ -32,7 +20,7 @@ public class PlayTests : GameTest
         return G.m_ballBg.GetChild(n).GetComponent<BallView>();
     }
 
-    static void Hit(BallView ball, Collider c) { ball.gameObject.SendMessage("OnCollisionEnter", new Collision(c)); }
+    static void Hit(BallView ball, Component target) { Player.Program.Contact("OnCollisionEnter", ball, target); }
 
     static string Sounds()
     {
@@ -60,27 +48,17 @@ public class PlayTests : GameTest
         Menu.clickStartMissGame();
         Run(1f);
         Transform group = G.m_trapBg.GetChild(0);
-        Collider a = Target("trap", group, 0f), b = Target("trap", group, 0f);
-        STrapGroupView sg = new GameObject("strapGroup").AddComponent<STrapGroupView>();
-        sg.transform.SetParent(group);
-        Collider piece = Target("strap", sg.transform, 0f);
-        piece.gameObject.AddComponent<STrapView>().m_STrapGroupView = sg;
-        Rigidbody body = Target("strap", sg.transform, 0f).GetComponent<Rigidbody>();
-        body.gameObject.SetActive(false);
-        sg.m_trapObjs = new[] { piece.GetComponent<STrapView>() };
-        sg.m_bodys = new[] { body };
-        TrapGroupView tg = group.gameObject.AddComponent<TrapGroupView>();
-        tg.m_trapObjs = new[] { a.GetComponent<TrapView>(), b.GetComponent<TrapView>() };
-        tg.m_strapObjs = new[] { sg };
-        PlantView ground = new GameObject("ground").AddComponent<PlantView>();
-        Run(0.2f);
+        Collider a = group.GetComponentsInChildren<TrapView>()[0].GetComponent<Collider>();
+        TrapView b = group.GetComponentsInChildren<TrapView>()[1];
+        STrapView piece = group.GetComponentInChildren<STrapView>();
+        Rigidbody body = piece.m_STrapGroupView.m_bodys[0];
 
         Hit(Shoot(), a);
         Assert.Contains("impact", Sounds());
         Assert.Contains("break", Sounds());
         Assert.Contains("[Android] vibrate(100)", Output);
         Assert.NotNull(G.m_trapBg.Find("hitEff1(Clone)"));
-        ground.SendMessage("OnTriggerEnter", a);
+        Land(a);
         Assert.Equal("1", G.m_missscoreTxt.text);
         Assert.False(a.enabled);
 
@@ -91,7 +69,7 @@ public class PlayTests : GameTest
         Assert.Contains("collision", Sounds());
         Assert.Equal("2", G.m_missscoreTxt.text);
 
-        ground.SendMessage("OnTriggerEnter", b);
+        Land(b);
         Assert.Equal("3", G.m_missscoreTxt.text);
         Assert.Equal("50%", G.m_missJdTxt.text);
         Assert.True(G.m_missJdTxtBg.gameObject.activeSelf);
@@ -109,7 +87,13 @@ public class PlayTests : GameTest
         Menu.clickStartMissGame();
         Run(1f);
         Transform group = G.m_trapBg.GetChild(0);
-        Collider near = Target("trap", group, 5f), mid = Target("trap", group, 30f), far = Target("trap", group, 50f);
+        // the placed targets where the shots send them: the two traps 5 and 30 away, the strap piece 50
+        Collider near = group.GetComponentsInChildren<TrapView>()[0].GetComponent<Collider>();
+        Collider mid = group.GetComponentsInChildren<TrapView>()[1].GetComponent<Collider>();
+        Collider far = group.GetComponentInChildren<STrapView>().GetComponent<Collider>();
+        near.transform.position = new Vector3(0f, 0f, 5f);
+        mid.transform.position = new Vector3(0f, 0f, 30f);
+        far.transform.position = new Vector3(0f, 0f, 50f);
         User.m_toolnum_1 = 1;
         User.m_toolnum_4 = 1;
         Run(0.1f);
@@ -135,20 +119,21 @@ public class PlayTests : GameTest
         Assert.False(near.GetComponent<TrapView>().m_isShow);
         Assert.True(mid.gameObject.activeSelf);
 
-        Collider bump = Target("bump", group, 0f);
-        Hit(Shoot(), bump);
-        Assert.False(bump.gameObject.activeSelf);
-        Assert.False(bump.enabled);
+        GameObject bump = UnityEngine.Object.Instantiate(mid.gameObject, group);
+        bump.tag = "bump";
+        Hit(Shoot(), bump.transform);
+        Assert.False(bump.activeSelf);
+        Assert.False(bump.GetComponent<Collider>().enabled);
         Assert.True(bump.GetComponent<Rigidbody>().isKinematic);
         Assert.Equal(2, mid.GetComponent<Rigidbody>().forces.Count);
 
-        WallView wall = new GameObject("wall").AddComponent<WallView>();
+        WallView wall = Find<WallView>();
         Rigidbody rb = mid.GetComponent<Rigidbody>();
         rb.velocity = new Vector3(1f, 2f, 3f);
         mid.transform.localRotation = Quaternion.Euler(0f, 90f, 0f);
-        wall.SendMessage("OnTriggerEnter", mid);
+        Player.Program.Contact("OnTriggerEnter", wall, mid);
         Assert.Equal(Vector3.zero, rb.velocity);
-        wall.SendMessage("OnTriggerExit", mid);
+        Player.Program.Contact("OnTriggerExit", wall, mid);
         AddedForce push = rb.forces[rb.forces.Count - 1];
         Assert.Equal(new Vector3(0f, 1.5f, 0f), push.force);
         Assert.Equal(ForceMode.Impulse, push.mode);
@@ -321,8 +306,7 @@ public class PlayTests : GameTest
         Assert.Equal("0/200", G.m_tzscoreTxt.text);
         G.addScore(199);
         Assert.False(box.interactable);
-        Collider trap = Target("trap", G.m_trapBg, 0f);
-        new GameObject("ground").AddComponent<PlantView>().SendMessage("OnTriggerEnter", trap);
+        Land(G.m_trapBg.GetComponentInChildren<TrapView>());
         Assert.Equal("200/200", G.m_tzscoreTxt.text);
         Assert.True(box.interactable);
 

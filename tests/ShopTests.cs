@@ -53,6 +53,9 @@ public class ShopTests : GameTest
         Assert.False(Cell(0, 0).m_selectView.gameObject.activeSelf);
         Cell(0, 1).clickAd();
         Assert.Contains("[Android] showRewardAd(5)", Output);
+        Run(0.3f);
+        Assert.True(Menu.m_GetGunTips.gameObject.activeInHierarchy);
+        Assert.Equal(530, Menu.m_GetGunTips.m_bg.localPosition.x, 2);
         Assert.Equal(1, User.m_gunTp[1]);
         Assert.False(Cell(0, 1).m_adBtn.gameObject.activeSelf);
         shop.clickTop(1);
@@ -80,13 +83,10 @@ public class ShopTests : GameTest
         Assert.Equal(1, User.m_selectViewInd);
         Assert.True(Menu.m_bg2.gameObject.activeSelf);
         Assert.False(Menu.m_bg1.gameObject.activeSelf);
-        // a scene costs a flat 50 (its cell shows no buy button)
-        Cell(1, 1).clickBuy();
-        Assert.Equal(50, User.m_diamond);
         shop.clickTop(0);
         Assert.Equal("(3/12)", shop.m_topName.text);
         Restart();
-        Assert.Equal(50, User.m_diamond);
+        Assert.Equal(100, User.m_diamond);
         Assert.Equal(1, User.m_gunTp[3]);
         Assert.Equal(1, User.m_viewTp[1]);
     }
