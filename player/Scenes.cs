@@ -18,8 +18,11 @@ namespace Player
         public static void Start(string saveFolder)
         {
             Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.GetFullPath(saveFolder));
-            if (!s_hooked) UnityEngine.SceneManagement.SceneManager.sceneLoaded += Build;
-            Resources.Prefabs = Prefabs.Make;
+            if (!s_hooked)
+            {
+                UnityEngine.SceneManagement.SceneManager.sceneLoaded += Build;
+                Resources.Prefabs = Prefabs.Make;
+            }
             s_hooked = true;
             UnityEngine.SceneManagement.SceneManager.LoadScene("Load");
             FrameLoop.Step(1f / 30f);

@@ -29,6 +29,14 @@ public class ModeTests : GameTest
         View.onTouchClick();
     }
 
+    static void Drag(float from, float to)
+    {
+        Input.mousePosition = new Vector3(from, 640, 0);
+        View.onTouchEnter();
+        Input.mousePosition = new Vector3(to, 640, 0);
+        View.onTouchMove();
+    }
+
     int Count(string s) { return Output.Split(s).Length - 1; }
 
     [Fact]
@@ -181,24 +189,15 @@ public class ModeTests : GameTest
         MainGameView g = View;
         Menu.clickStartMissGame();
         Run(0.1f);
-        Input.mousePosition = new Vector3(360, 640, 0);
-        g.onTouchEnter();
-        Input.mousePosition = new Vector3(540, 640, 0);
-        g.onTouchMove();
+        Drag(360, 540);
         Assert.Equal(90f, g.m_cameraBg.localRotation.eulerAngles.y, 2);
         g.onTouchClick();
         Assert.Equal(0, g.m_ballBg.childCount);
-        Input.mousePosition = new Vector3(100, 640, 0);
-        g.onTouchEnter();
-        Input.mousePosition = new Vector3(120, 640, 0);
-        g.onTouchMove();
+        Drag(100, 120);
         Assert.Equal(90f, g.m_cameraBg.localRotation.eulerAngles.y, 2);
         g.onTouchClick();
         Assert.Equal(1, g.m_ballBg.childCount);
-        Input.mousePosition = new Vector3(100, 640, 0);
-        g.onTouchEnter();
-        Input.mousePosition = new Vector3(460, 640, 0);
-        g.onTouchMove();
+        Drag(100, 460);
         Assert.Equal(270f, g.m_cameraBg.localRotation.eulerAngles.y, 2);
     }
 
