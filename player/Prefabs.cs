@@ -17,14 +17,15 @@ namespace Player
         }
 
         /// <summary>
-        /// A TrapGroupView over two "trap" targets and a "strap" group: one piece, and the loose body
-        /// it breaks into, hidden until then. The group finds its targets among its children.
+        /// A TrapGroupView over two "trap" targets, a "bump" and a "strap" group: one piece, and the
+        /// loose body it breaks into, hidden until then. The group finds its targets among its children.
         /// </summary>
         static GameObject TrapGroup(string name)
         {
             GameObject group = FrameLoop.NewPrefab(name);
             Part("trap", group.transform, new Vector3(-2f, 0f, 0f)).AddComponent<TrapView>();
             Part("trap", group.transform, new Vector3(2f, 0f, 0f)).AddComponent<TrapView>();
+            Part("bump", group.transform, new Vector3(0f, -2f, 0f)).AddComponent<TrapView>().m_isBump = true;
             GameObject strap = FrameLoop.NewPrefab("strapGroup");
             strap.transform.SetParent(group.transform, false);
             STrapGroupView sg = strap.AddComponent<STrapGroupView>();

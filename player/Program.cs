@@ -53,10 +53,18 @@ namespace Player
             else Call(parts);
         }
 
-        /// <summary>The engine's contact on the user's word: A's object receives the message with B's collider.</summary>
+        /// <summary>
+        /// The engine's contact on the user's word: A's object receives the message with B's collider.
+        /// As in the engine, there is no contact when B has no enabled collider.
+        /// </summary>
         public static void Contact(string message, Component a, Component b)
         {
             Collider c = b.GetComponent<Collider>();
+            if (c == null || !c.enabled)
+            {
+                Console.WriteLine("no contact: " + b.GetType().Name + " has no enabled collider");
+                return;
+            }
             a.gameObject.SendMessage(message, message == "OnCollisionEnter" ? (object)new Collision(c) : c);
         }
 

@@ -106,12 +106,12 @@ public class ModeTests : GameTest
         Run(0.1f);
         int goal = g.m_ditNum;
         ClearRound();
-        Assert.Equal("3/200", g.m_tzscoreTxt.text);
+        Assert.Equal("4/200", g.m_tzscoreTxt.text);
         // no ball spent: the round was within the goal, so bonus balls
         Assert.Equal("x " + (30 + (int)(goal * 0.6)), g.m_ballNumTxt.text);
-        Assert.Equal(3, User.m_reEndMax);
+        Assert.Equal(4, User.m_reEndMax);
         Restart();
-        Assert.Equal("最高得分:3", Menu.m_rEndTxt.text);
+        Assert.Equal("最高得分:4", Menu.m_rEndTxt.text);
     }
 
     [Fact]

@@ -50,6 +50,7 @@ public class PlayTests : GameTest
         Transform group = G.m_trapBg.GetChild(0);
         Collider a = group.GetComponentsInChildren<TrapView>()[0].GetComponent<Collider>();
         TrapView b = group.GetComponentsInChildren<TrapView>()[1];
+        TrapView bump = group.GetComponentsInChildren<TrapView>()[2];
         STrapView piece = group.GetComponentInChildren<STrapView>();
         Rigidbody body = piece.m_STrapGroupView.m_bodys[0];
 
@@ -69,6 +70,7 @@ public class PlayTests : GameTest
         Assert.Contains("collision", Sounds());
         Assert.Equal("2", G.m_missscoreTxt.text);
 
+        Hit(Shoot(), bump);
         Land(b);
         Assert.Equal("3", G.m_missscoreTxt.text);
         Assert.Equal("50%", G.m_missJdTxt.text);
@@ -91,6 +93,7 @@ public class PlayTests : GameTest
         Collider near = group.GetComponentsInChildren<TrapView>()[0].GetComponent<Collider>();
         Collider mid = group.GetComponentsInChildren<TrapView>()[1].GetComponent<Collider>();
         Collider far = group.GetComponentInChildren<STrapView>().GetComponent<Collider>();
+        GameObject bump = group.GetComponentsInChildren<TrapView>()[2].gameObject;
         near.transform.position = new Vector3(0f, 0f, 5f);
         mid.transform.position = new Vector3(0f, 0f, 30f);
         far.transform.position = new Vector3(0f, 0f, 50f);
@@ -119,8 +122,6 @@ public class PlayTests : GameTest
         Assert.False(near.GetComponent<TrapView>().m_isShow);
         Assert.True(mid.gameObject.activeSelf);
 
-        GameObject bump = UnityEngine.Object.Instantiate(mid.gameObject, group);
-        bump.tag = "bump";
         Hit(Shoot(), bump.transform);
         Assert.False(bump.activeSelf);
         Assert.False(bump.GetComponent<Collider>().enabled);
