@@ -76,8 +76,16 @@ public class DataParse
                     temp = BitConverter.GetBytes((UInt16)msgType.GetField(msgFi.Name).GetValue(obj));
                     tIndex = 2;
                     break;
+                case "Char":
+                    temp = BitConverter.GetBytes((Char)msgType.GetField(msgFi.Name).GetValue(obj));
+                    tIndex = 2;
+                    break;
                 case "Int64":
                     temp = BitConverter.GetBytes((Int64)msgType.GetField(msgFi.Name).GetValue(obj));
+                    tIndex = 8;
+                    break;
+                case "UInt64":
+                    temp = BitConverter.GetBytes((UInt64)msgType.GetField(msgFi.Name).GetValue(obj));
                     tIndex = 8;
                     break;
                 case "Double":
@@ -90,7 +98,7 @@ public class DataParse
                     // written at its current length. A larger value pads or fixes the field to
                     // exactly that many bytes.
                     int maxByteLenth = GetArrayLengthByAttribute(msgFi);
-                    maxByteLenth = maxByteLenth <= 1 ? valixBytes.Length : maxByteLenth;
+                    maxByteLenth = maxByteLenth <= 1 ? (valixBytes != null ? valixBytes.Length : 0) : maxByteLenth;
                     temp = new byte[maxByteLenth];
                     if (valixBytes != null)
                     {
@@ -201,11 +209,21 @@ public class DataParse
                     }
                     tIndex = 2;
                     break;
+                case "Int64[]":
+                case "UInt64[]":
+                case "Char[]":
+                    // Copied as they lie in memory, as BitConverter writes each element.
+                    Array pArray = (Array)msgType.GetField(msgFi.Name).GetValue(obj);
+                    tIndex = filedType.Name == "Char[]" ? 2 : 8;
+                    int maxPLenth = GetArrayLengthByAttribute(msgFi);
+                    maxPLenth = maxPLenth <= 1 ? pArray.Length : maxPLenth;
+                    temp = new byte[maxPLenth * tIndex];
+                    Buffer.BlockCopy(pArray, 0, temp, 0, pArray.Length * tIndex);
+                    break;
                 default:
                     tIndex = 1;
-                    // A primitive type not listed above (for example Boolean or UInt64 as a
-                    // scalar) is logged and skipped entirely, so it contributes no bytes and
-                    // shifts every later field.
+                    // A primitive type not listed above (for example Boolean) is logged and
+                    // skipped entirely, so it contributes no bytes and shifts every later field.
                     if (filedType.IsPrimitive)
                     {
                         Debug.LogError(" 打包错误！！！！   type.Name:" + msgType.Name);
@@ -215,7 +233,7 @@ public class DataParse
                     {
                         //当前tIndex 只针对 最高字节 为1的  如果包含结构体 则 tIndex 为最大结构体字节要求 而不是 1
                         Type elementType = filedType.GetElementType();
-                        // Array-of-struct elements align to the first field of the element type
+                        // Array-of-struct elements align to the widest field of the element type
                         // (see GetByteAlignNum), capped by this struct's Pack.
                         tIndex = Math.Min(structAlignNum, GetByteAlignNum(elementType));
 
@@ -256,7 +274,7 @@ public class DataParse
                     else
                     {
                         // A nested struct is packed recursively; its result is already padded to
-                        // its own Pack, and its alignment is taken from its first field.
+                        // its own Pack, and its alignment is taken from its widest field.
                         temp = StructToBytes(msgType.GetField(msgFi.Name).GetValue(obj));
                         tIndex = GetByteAlignNum(filedType);
                     }
@@ -283,6 +301,7 @@ public class DataParse
             index += temp.Length;
         }
         //最外面的结构体字节对齐 和结构体里面的最大字节对齐 保持一致。
+        structAlignNum = Math.Min(structAlignNum, GetByteAlignNum(msgType));
         byteAlignIndex = index % structAlignNum;//字节对齐逻辑
         if (byteAlignIndex != 0)
         {
@@ -296,23 +315,30 @@ public class DataParse
     //获取结构体里面最大字节要求
     private static int GetByteAlignNum(Type type)
     {
-        // Alignment is taken from the first field only; a struct whose wider field is not first
-        // gets the first field's alignment. Byte, float, double and nested struct first fields all
-        // fall through to 1.
+        // The widest alignment among all fields: an array counts as its element, a nested struct
+        // as its own widest field.
         int index = 1;
-        // Throws on a type with no public fields.
-        Type filedType = type.GetFields()[0].FieldType;
-        if (filedType.Name == "Int32" || filedType.Name == "UInt32" || filedType.Name == "Int32[]" || filedType.Name == "UInt32[]")
+        FieldInfo[] fis = type.GetFields();
+        for (int i = 0; i < fis.Length; i++)
         {
-            index = 4;
-        }
-        else if (filedType.Name == "Int16" || filedType.Name == "UInt16" || filedType.Name == "Int16[]" || filedType.Name == "UInt16[]")
-        {
-            index = 2;
-        }
-        else if (filedType.Name == "Int64" || filedType.Name == "UInt64" || filedType.Name == "Int64[]" || filedType.Name == "UInt64[]")
-        {
-            index = 8;
+            Type filedType = fis[i].FieldType;
+            Type elementType = filedType.HasElementType ? filedType.GetElementType() : filedType;
+            if (filedType.Name == "Int32" || filedType.Name == "UInt32" || filedType.Name == "Int32[]" || filedType.Name == "UInt32[]" || filedType.Name == "Single")
+            {
+                index = Math.Max(index, 4);
+            }
+            else if (filedType.Name == "Int16" || filedType.Name == "UInt16" || filedType.Name == "Int16[]" || filedType.Name == "UInt16[]" || filedType.Name == "Char" || filedType.Name == "Char[]")
+            {
+                index = Math.Max(index, 2);
+            }
+            else if (filedType.Name == "Int64" || filedType.Name == "UInt64" || filedType.Name == "Int64[]" || filedType.Name == "UInt64[]" || filedType.Name == "Double")
+            {
+                index = Math.Max(index, 8);
+            }
+            else if (elementType.IsValueType && !elementType.IsPrimitive)
+            {
+                index = Math.Max(index, GetByteAlignNum(elementType));
+            }
         }
         return index;
     }
@@ -433,8 +459,6 @@ public class DataParse
                         type.GetField(fi.Name).SetValue(structObj, temp);
                     }
                     break;
-                // Char is decoded here, but StructToBytes has no Char case and skips such a field,
-                // so Char fields cannot round-trip.
                 case "Char":
                     {
                         tIndex = Math.Min(structAlignNum, 2);
@@ -757,9 +781,10 @@ public class DataParse
                             tIndex = Math.Min(structAlignNum, DataParse.GetByteAlignNum(elementType));//当前tIndex 只针对 最高字节 为1的  如果包含结构体 则 tIndex 为最大结构体字节要求 而不是 1
 
                             int structLength = DataParse.GetStructLength(elementType);
-                            // Unlike the writer, no fallback exists for a declared size of 0 or 1
-                            // here, so a struct array without a size attribute reads as empty.
+                            // As the writer, a declared size of 0 or 1 means no fixed size: the
+                            // array takes the whole elements left in the buffer.
                             int arrayLength = GetArrayLengthByAttribute(fi);
+                            arrayLength = arrayLength <= 1 ? (receiveData.Length - receiveDataIndex) / structLength : arrayLength;
                             Array array = Array.CreateInstance(elementType, arrayLength);
                             for (int i = 0; i < arrayLength; i++)
                             {
@@ -783,7 +808,7 @@ public class DataParse
                         }
                         else
                         {
-                            // A nested struct aligns on its first field's alignment, capped by
+                            // A nested struct aligns on its widest field's alignment, capped by
                             // this struct's Pack, mirroring StructToBytes.
                             tIndex = Math.Min(structAlignNum, DataParse.GetByteAlignNum(filedType));
                             alignIndex = receiveDataIndex % tIndex;
@@ -820,10 +845,10 @@ public class DataParse
         return s;
     }
     /// <summary>
-    /// Keyed by Type.Name only, so two types with the same simple name in different namespaces
-    /// share one cached length. The cache is static and unsynchronised.
+    /// Keyed by the type itself, so types with the same simple name keep their own lengths. The
+    /// cache is static and unsynchronised.
     /// </summary>
-    private static Dictionary<string, int> m_dicStructLength = new Dictionary<string, int>();
+    private static Dictionary<Type, int> m_dicStructLength = new Dictionary<Type, int>();
     public static int GetStructLength<T>()
     {
         Type type = typeof(T);
@@ -834,9 +859,9 @@ public class DataParse
     {
         // A cached size returns immediately, so changes to a type's layout after its first use are
         // not picked up.
-        if (m_dicStructLength.ContainsKey(type.Name))
+        if (m_dicStructLength.ContainsKey(type))
         {
-            return m_dicStructLength[type.Name];
+            return m_dicStructLength[type];
         }
 
         FieldInfo[] fis = type.GetFields();
@@ -871,6 +896,7 @@ public class DataParse
                     tIndex = 2;
                     break;
                 case "Int64":
+                case "UInt64":
                 case "Double":
                     length = 8;
                     tIndex = 8;
@@ -908,7 +934,7 @@ public class DataParse
                     tIndex = 1;
                     break;
                 default:
-                    // Nested structs are measured recursively and cached under their own name.
+                    // Nested structs are measured recursively and cached under their own type.
                     if (!fitType.IsPrimitive)
                     {
                         if (fitType.HasElementType)// 结构体目前是不处理 HasElementType 的 这里 HasElementType 处理 是为了在 已知结构体类型 的类型里 支持数组的数组
@@ -957,6 +983,7 @@ public class DataParse
 
         }
         //字节对齐逻辑 外部结构体的对齐以结构体内部最大的对齐方式来进行
+        structAlignNum = Math.Min(structAlignNum, GetByteAlignNum(type));
         byteAlignIndex = index % structAlignNum;
         if (byteAlignIndex != 0)
         {
@@ -968,8 +995,8 @@ public class DataParse
 
         // The check is repeated because recursive calls for nested types may already have added
         // entries.
-        if (!m_dicStructLength.ContainsKey(type.Name))
-            m_dicStructLength.Add(type.Name, finalLength);
+        if (!m_dicStructLength.ContainsKey(type))
+            m_dicStructLength.Add(type, finalLength);
         return finalLength;
     }
     #endregion

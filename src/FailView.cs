@@ -49,7 +49,7 @@ public class FailView : MonoBehaviour
         // Invoke finds the method by name, so renaming showVEnd silently breaks this.
         Invoke("showVEnd", 5);
         AudioManager.PlayEffectAudio("fail", false);
-        int tmpInd = (int)(Random.value * 4);
+        int tmpInd = Random.Range(0, 4);
         m_rwInd = tmpInd;
         m_rwobjView0.gameObject.SetActive(false);
         m_rwobjView1.gameObject.SetActive(false);
@@ -136,6 +136,7 @@ public class FailView : MonoBehaviour
     {
         ControlsBase<AdControl>.Instance.ShowRwAd("4", () =>
         {
+            CancelInvoke();
             Util.Singleton<GameManager>.Instance.reStartGame();
             if (MainMenuView.m_this.m_MainGameView.m_gameMod == 1)
             {

@@ -425,7 +425,7 @@ public class MainGameView : MonoBehaviour {
 			}
 			// Progress is saved on every win, including modes other than the stage mode.
 			Singleton<GameManager>.Instance.OnPause ();
-		} else {//fail
+		} else if (!isWin) {//fail
 			m_FailView.showView();
 		}
 	}
@@ -1201,6 +1201,7 @@ public class MainGameView : MonoBehaviour {
 		removeAllChild (m_trapBg);
 		removeAllChild (m_ballBg);
 		this.CancelInvoke ("doAdd");
+		this.CancelInvoke ("loopTimes");
 		this.gameObject.SetActive (false);
 		MainMenuView.m_this.initView (false);
 	}

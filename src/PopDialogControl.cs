@@ -114,8 +114,8 @@ public class PopDialogControl : ControlsBase<PopDialogControl>
 
     public delegate void Callback();
     /// <summary>
-    /// Children are wired only when funca is given; without it, func is not attached and the "tip"
-    /// text is not set either.
+    /// Children are wired only when a callback is given; without one, the "tip" text is not set
+    /// either.
     /// </summary>
     public GameObject popSecPageDialog(string path, string data, PopDialogControl.Callback func = null, PopDialogControl.Callback funca = null)
     {
@@ -132,7 +132,7 @@ public class PopDialogControl : ControlsBase<PopDialogControl>
             parentObj.SetActive(true);
             obj.SetActive(true);
             obj.transform.SetParent(parentObj.transform, false);
-            if (funca != null)
+            if (func != null || funca != null)
             {
                 var transA = obj.GetComponentsInChildren<RectTransform>();
                 foreach (var item in transA)

@@ -26,7 +26,10 @@ public class SecPagePop : MonoBehaviour
 	        // Overshoots to 1.1, then settles at 1, taking 0.27 s in all. At the same time the
 	        // backdrop fades to 0.7 over 0.23 s.
 	        DOTween.Sequence().Append(SecPage.transform.DOScale(new Vector3(1.1f, 1.1f, 1.1f), 0.17f)).Append(SecPage.transform.DOScale(new Vector3(1f, 1f, 1f), 0.1f));
-            DOTween.Sequence().Append(SecPage.transform.parent.GetComponent<Image>().DOFade(0.7f, 0.23f));
+            if (SecPage.transform.parent.GetComponent<Image>() != null)
+            {
+                DOTween.Sequence().Append(SecPage.transform.parent.GetComponent<Image>().DOFade(0.7f, 0.23f));
+            }
 	    }
 	}
 	

@@ -178,7 +178,7 @@ public class ShopGridView : MonoBehaviour
             else
             {
                 m_adBtn.gameObject.SetActive(false);
-                m_selectBtn.gameObject.SetActive(false);
+                m_selectBtn.gameObject.SetActive(true);
                 if (m_buyBtn != null)
                 {
                     m_buyBtn.gameObject.SetActive(false);

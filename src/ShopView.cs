@@ -42,6 +42,11 @@ public class ShopView : MonoBehaviour
     public void showView()
     {
         this.transform.gameObject.SetActive(true);
+        // Reopened on the cannon tab, the tab is shown again so the owned count is recounted.
+        if (m_topInd == 0)
+        {
+            m_topInd = -1;
+        }
         showTop(0);
         WinDoScale();
     }

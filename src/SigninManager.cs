@@ -70,7 +70,9 @@ public class SigninManager : Singleton<SigninManager>
     {
         m_SigninInfo = SaveDataManager.Instance.getSigninInfo();
 
-        IsConSignIn();
+        // A streak ends when a day was missed: neither today nor yesterday was signed.
+        if (!IsConSignIn() && IsCanSignin())
+            m_SigninInfo.ConSigninDays = 0;
     }
 
     public void OnPause()
@@ -114,6 +116,7 @@ public class SigninManager : Singleton<SigninManager>
             m_SigninInfo.LastSigninYaer = curY;
             m_SigninInfo.LastSigninMonth = curM;
             m_SigninInfo.LastSigninDay = curD;
+            m_SigninInfo.ConSigninDays += 1;
 
             // Cycles 1 to 7. A stored 0 becomes 1, and the sign-in after day 7 is 1 again.
             if (m_SigninInfo.NoConSigninDays < 7)

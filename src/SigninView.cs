@@ -39,9 +39,9 @@ public class SigninView : MonoBehaviour
         WinDoScale();
         int conDay = SigninManager.Instance.m_SigninInfo.ConSigninDays;//当前已经连续签到了几天
         int noConDay = SigninManager.Instance.m_SigninInfo.NoConSigninDays;
-        // At 7 or more no markers are switched on, and markers already active are never turned off
+        // Above 7 no markers are switched on, and markers already active are never turned off
         // here.
-        if (noConDay < 7)
+        if (noConDay <= 7)
         {
             for (int i = 0; i < noConDay; i++)
             {

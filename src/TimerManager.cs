@@ -88,7 +88,7 @@ public class TimerManager
 
     public bool IsTimeFinished()
     {
-        return b_IsTricking;
+        return !b_IsTricking;
 
     }
 

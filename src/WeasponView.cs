@@ -83,8 +83,7 @@ public class WeasponView : MonoBehaviour {
 
         if(m_Animation != null)
         {
-            m_Animation.name = "Shoot";
-            m_Animation.Play();
+            m_Animation.Play("Shoot");
         }
 
         if(m_moveTp == 1)

@@ -33,7 +33,7 @@ public class WinView : MonoBehaviour {
 
         // Picks one of four reward images. The same index later chooses the gift id in
         // clickReward.
-        int rwInd = (int)(UnityEngine.Random.value*4);
+        int rwInd = UnityEngine.Random.Range(0, 4);
 
         m_rwInd = rwInd;
 

@@ -46,6 +46,35 @@ public class LibraryTests : GameTest
     [StructLayout(LayoutKind.Sequential, Pack = 4)]
     public struct LibBool { public int m_a; public bool m_b; public int m_c; }
 
+    [StructLayout(LayoutKind.Sequential, Pack = 8, CharSet = CharSet.Unicode)]
+    public struct LibWide
+    {
+        public byte m_a;
+        public ulong m_u;
+        public char m_c;
+        [MyType(2), MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)] public long[] m_l;
+        [MyType(2), MarshalAs(UnmanagedType.ByValArray, SizeConst = 2)] public ulong[] m_ul;
+        [MyType(3), MarshalAs(UnmanagedType.ByValArray, SizeConst = 3)] public char[] m_cs;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 8)]
+    public struct LibInner { public byte m_b; public double m_d; }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct LibNest { public byte m_a; public LibInner m_in; public short m_s; }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 8)]
+    public struct LibNarrow { public int m_a; public int m_b; public short m_c; }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct LibTail { public byte m_a; public LibItem[] m_items; }
+
+    public static class Other
+    {
+        [StructLayout(LayoutKind.Sequential, Pack = 4)]
+        public struct LibItem { public long m_num; public long m_id; }
+    }
+
     [Serializable]
     public class LibPing { public int m_lv; public string m_name; }
 
@@ -171,6 +200,40 @@ public class LibraryTests : GameTest
         Assert.Equal(new byte[2], des);
     }
 
+    [Fact]
+    public void DataParseWritesEveryFieldTypeItReadsAndMeasures()
+    {
+        // char, ulong and long/ulong/char arrays: written, measured and read as the native layout
+        LibWide w = new LibWide { m_a = 1, m_u = ulong.MaxValue - 1, m_c = 'Z', m_l = new[] { -5L, 6L }, m_ul = new ulong[] { 7, 8 }, m_cs = new[] { 'a', 'b', 'c' } };
+        Assert.Equal(Native(w), DataParse.StructToBytes(w));
+        Assert.Equal(64, DataParse.GetStructLength<LibWide>());
+        LibWide wBack = DataParse.BytesToStruct<LibWide>(Native(w));
+        Assert.Equal(ulong.MaxValue - 1, wBack.m_u);
+        Assert.Equal('Z', wBack.m_c);
+        Assert.Equal(new[] { -5L, 6L }, wBack.m_l);
+        Assert.Equal(new ulong[] { 7, 8 }, wBack.m_ul);
+        Assert.Equal("abc", new string(wBack.m_cs));
+
+        // a nested struct aligns on its widest field; a struct pads to its widest field within Pack
+        LibNest n = new LibNest { m_a = 1, m_in = new LibInner { m_b = 2, m_d = 0.5 }, m_s = 3 };
+        Assert.Equal(Native(n), DataParse.StructToBytes(n));
+        Assert.Equal(24, DataParse.GetStructLength<LibNest>());
+        Assert.Equal(0.5, DataParse.BytesToStruct<LibNest>(Native(n)).m_in.m_d);
+        LibNarrow nw = new LibNarrow { m_a = 1, m_b = 2, m_c = 3 };
+        Assert.Equal(Native(nw), DataParse.StructToBytes(nw));
+        Assert.Equal(12, DataParse.GetStructLength<LibNarrow>());
+
+        // an unsized struct array reads back what was written; a null unsized byte[] writes nothing
+        LibTail t = new LibTail { m_a = 1, m_items = new[] { new LibItem { m_num = 10 }, new LibItem { m_num = 20 } } };
+        LibTail tBack = DataParse.BytesToStruct<LibTail>(DataParse.StructToBytes(t));
+        Assert.Equal(new[] { 10, 20 }, Array.ConvertAll(tBack.m_items, i => i.m_num));
+        Assert.Equal(7, DataParse.StructToBytes(new LibPack1 { m_a = 1, m_tail = null }).Length);
+
+        // types of the same simple name keep their own lengths
+        Assert.Equal(8, DataParse.GetStructLength<LibItem>());
+        Assert.Equal(16, DataParse.GetStructLength<Other.LibItem>());
+    }
+
     // Job 30
     [Fact]
     public void TimerManagerRunsItsTimeTaskOnceWhenItsTimeIsPast()
@@ -183,12 +246,12 @@ public class LibraryTests : GameTest
         timer.OnFinished = task.DoAction;
         timer.onTimerOver = a => args = a;
         timer.Start();
-        Assert.True(timer.IsTimeFinished());
+        Assert.False(timer.IsTimeFinished());
         timer.Update();
         timer.Update();
         Assert.Equal(1, runs);
         Assert.Equal(new object[] { "box", 3 }, args);
-        Assert.False(timer.IsTimeFinished());
+        Assert.True(timer.IsTimeFinished());
         timer.Restart();
         timer.Update();
         Assert.Equal(2, runs);

@@ -83,29 +83,48 @@ public class MenuTests : GameTest
         Menu.m_SigninView.clickAdSign();
         Assert.Contains("[Android] showRewardAd(1)", Output);
         Assert.Equal("X120", reward.m_text1.text); // day 2 doubled
-        Assert.Equal("140", Menu.m_PublicView.m_diamondTxt.text);
+        Assert.Equal("X50", reward.m_text2.text); // and the two-day streak's extra
+        Assert.Equal("190", Menu.m_PublicView.m_diamondTxt.text);
         Assert.Equal(2, User.m_playDays);
         Assert.False(Menu.m_SigninView.gameObject.activeSelf);
 
-        // the days cycle 1 to 7; signing again the same day gives nothing; streak extras add on
+        // the days cycle 1 to 7; signing again the same day gives nothing; streak extras add on at 5 and 8
         SigninInfo info = SigninManager.Instance.m_SigninInfo;
-        int[] gifts = { 100, 150, 220, 280, 350, 20 };
+        int[] gifts = { 100, 150, 220 + 100, 280, 350, 20 + 200 };
         for (int d = 0; d < gifts.Length; d++)
         {
             SignedYesterday();
             int had = User.m_diamond;
             Menu.m_SigninView.clickSign();
             Assert.Equal((d + 2) % 7 + 1, info.NoConSigninDays);
+            Assert.Equal(d + 3, info.ConSigninDays);
             Assert.Equal(gifts[d], User.m_diamond - had);
         }
         int now = User.m_diamond;
         Assert.True(SigninManager.Instance.DoSignin(true));
         Assert.Equal(now, User.m_diamond);
         Assert.Equal(1, info.NoConSigninDays);
+        // seven days signed light all seven markers
+        foreach (Image tip in Menu.m_SigninView.m_signTips) tip.gameObject.SetActive(false);
+        info.NoConSigninDays = 7;
+        Menu.m_SigninView.ShowView(false);
+        Assert.All(Menu.m_SigninView.m_signTips, t => Assert.True(t.gameObject.activeSelf));
+        info.NoConSigninDays = 1;
         SignedYesterday();
-        info.ConSigninDays = 5;
+        info.ConSigninDays = 4;
         SigninManager.Instance.DoSignin(true);
         Assert.Equal(120 + 100, User.m_diamond - now);
+
+        // a restart keeps a streak signed yesterday and ends one with a day missed
+        SignedYesterday();
+        SigninManager.Instance.OnPause();
+        Restart();
+        Assert.Equal(5, SigninManager.Instance.m_SigninInfo.ConSigninDays);
+        SignedYesterday();
+        SigninManager.Instance.m_SigninInfo.LastSigninYaer--;
+        SigninManager.Instance.OnPause();
+        Restart();
+        Assert.Equal(0, SigninManager.Instance.m_SigninInfo.ConSigninDays);
     }
 
     [Fact]

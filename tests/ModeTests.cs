@@ -316,6 +316,9 @@ public class ModeTests : GameTest
         Game.nextRound();
         Assert.False(g.m_FailView.gameObject.activeSelf);
         Assert.True(w.gameObject.activeSelf);
+        // another round ending after the win opens no fail panel over it
+        Game.nextRound();
+        Assert.False(g.m_FailView.gameObject.activeSelf);
         w.clickNext();
         Run(0.2f);
         Assert.DoesNotContain("showInterstitialAd(4)", Output);

@@ -203,6 +203,12 @@ public class ScriptTests : GameTest
         Click(dlg, "button");
         Click(dlg, "close");
         Assert.Equal(2, yes);
+        dlg = PopDialogControl.Instance.popSecPageDialog(box, "领取", () => yes++);
+        Assert.Equal("领取", dlg.transform.Find("tip").GetComponent<Text>().text);
+        Click(dlg, "button");
+        Click(dlg, "close");
+        Assert.Equal(3, yes);
+        Assert.Equal(2, no);
 
         PopDialogControl.Instance.popTipsDialog("钻石不足!");
         TipsDialogView tips = secPage.GetComponentInChildren<TipsDialogView>();

@@ -89,6 +89,11 @@ public class ShopTests : GameTest
         Assert.Equal(100, User.m_diamond);
         Assert.Equal(1, User.m_gunTp[3]);
         Assert.Equal(1, User.m_viewTp[1]);
+        // an owned cannon that is not the selected one offers its select button
+        Menu.clickCannon();
+        Run(0.2f);
+        Assert.True(Cell(0, 1).m_selectBtn.gameObject.activeSelf);
+        Assert.False(Cell(0, 3).m_selectBtn.gameObject.activeSelf);
     }
 
     [Fact]

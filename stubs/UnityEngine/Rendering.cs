@@ -54,7 +54,7 @@ namespace UnityEngine
     /// <summary>The legacy Animation component; Play does nothing.</summary>
     public class Animation : Behaviour
     {
-        public bool Play() { return true; }
+        public bool Play(string animation) { return true; }
     }
 
     public class TextAsset : Object
