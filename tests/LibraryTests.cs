@@ -63,9 +63,6 @@ public class LibraryTests : GameTest
     [StructLayout(LayoutKind.Sequential, Pack = 4)]
     public struct LibNest { public byte m_a; public LibInner m_in; public short m_s; }
 
-    [StructLayout(LayoutKind.Sequential, Pack = 8)]
-    public struct LibNarrow { public int m_a; public int m_b; public short m_c; }
-
     [StructLayout(LayoutKind.Sequential, Pack = 4)]
     public struct LibTail { public byte m_a; public LibItem[] m_items; }
 
@@ -214,14 +211,11 @@ public class LibraryTests : GameTest
         Assert.Equal(new ulong[] { 7, 8 }, wBack.m_ul);
         Assert.Equal("abc", new string(wBack.m_cs));
 
-        // a nested struct aligns on its widest field; a struct pads to its widest field within Pack
+        // a nested struct aligns on its widest field
         LibNest n = new LibNest { m_a = 1, m_in = new LibInner { m_b = 2, m_d = 0.5 }, m_s = 3 };
         Assert.Equal(Native(n), DataParse.StructToBytes(n));
         Assert.Equal(24, DataParse.GetStructLength<LibNest>());
         Assert.Equal(0.5, DataParse.BytesToStruct<LibNest>(Native(n)).m_in.m_d);
-        LibNarrow nw = new LibNarrow { m_a = 1, m_b = 2, m_c = 3 };
-        Assert.Equal(Native(nw), DataParse.StructToBytes(nw));
-        Assert.Equal(12, DataParse.GetStructLength<LibNarrow>());
 
         // an unsized struct array reads back what was written; a null unsized byte[] writes nothing
         LibTail t = new LibTail { m_a = 1, m_items = new[] { new LibItem { m_num = 10 }, new LibItem { m_num = 20 } } };

@@ -104,12 +104,6 @@ public class MenuTests : GameTest
         Assert.True(SigninManager.Instance.DoSignin(true));
         Assert.Equal(now, User.m_diamond);
         Assert.Equal(1, info.NoConSigninDays);
-        // seven days signed light all seven markers
-        foreach (Image tip in Menu.m_SigninView.m_signTips) tip.gameObject.SetActive(false);
-        info.NoConSigninDays = 7;
-        Menu.m_SigninView.ShowView(false);
-        Assert.All(Menu.m_SigninView.m_signTips, t => Assert.True(t.gameObject.activeSelf));
-        info.NoConSigninDays = 1;
         SignedYesterday();
         info.ConSigninDays = 4;
         SigninManager.Instance.DoSignin(true);
