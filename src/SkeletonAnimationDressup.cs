@@ -36,7 +36,7 @@ public class SkeletonAnimationDressup : MonoBehaviour {
         newAttachment.offset = attachment.offset;
         newAttachment.Path = attachment.Path;
         newAttachment.X = attachment.X;
-        newAttachment.y = attachment.Y;
+        newAttachment.Y = attachment.Y;
         newAttachment.Rotation = attachment.Rotation;
         newAttachment.ScaleX = attachment.ScaleX;
         newAttachment.ScaleY = attachment.ScaleY;

@@ -49,7 +49,7 @@ public class TrdPageClose : MonoBehaviour
 
         foreach (var item in spt)
         {
-            DOTween.To(() => item.skeleton.a, x => item.skeleton.a = x, 0f, 0.17f);
+            DOTween.To(() => item.skeleton.A, x => item.skeleton.A = x, 0f, 0.17f);
         }
 
         // Scales the page down over 0.17s, then fades the parent's backdrop over 0.23s. Together

@@ -5,9 +5,7 @@ namespace Spine
 {
     public class Skeleton
     {
-        public float a = 1f;
-
-        public float A { get { return a; } set { a = value; } }
+        public float A { get; set; } = 1f;
     }
 
     public class Attachment
@@ -24,7 +22,6 @@ namespace Spine
 
     public class RegionAttachment : Attachment
     {
-        public float y;
         public float[] offset = new float[8];
 
         public RegionAttachment(string name) : base(name) { }
@@ -32,7 +29,7 @@ namespace Spine
         public object RendererObject { get; set; }
         public string Path { get; set; }
         public float X { get; set; }
-        public float Y { get { return y; } set { y = value; } }
+        public float Y { get; set; }
         public float Width { get; set; }
         public float Height { get; set; }
         public float Rotation { get; set; }
