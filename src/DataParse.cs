@@ -875,7 +875,7 @@ public class DataParse
         {
             FieldInfo fi = fis[j];
             Type fitType = fi.FieldType;
-            int isArray = 0;// 数组长度
+            int arrayLength = 0;// 数组长度
             length = 0;
             switch (fitType.Name)
             {
@@ -909,21 +909,21 @@ public class DataParse
                     break;  
                 case "Int32[]":
                 case "UInt32[]":
-                    isArray = GetArrayLengthByAttribute(fi);
-                    length = isArray * 4;
+                    arrayLength = GetArrayLengthByAttribute(fi);
+                    length = arrayLength * 4;
                     tIndex = 4;
                     break;
                 case "Int16[]":
                 case "UInt16[]":
                 case "Char[]":
-                    isArray = GetArrayLengthByAttribute(fi);
-                    length = isArray * 2;
+                    arrayLength = GetArrayLengthByAttribute(fi);
+                    length = arrayLength * 2;
                     tIndex = 2;
                     break;
                 case "Int64[]":
                 case "UInt64[]":
-                    isArray = GetArrayLengthByAttribute(fi);
-                    length = isArray * 8;
+                    arrayLength = GetArrayLengthByAttribute(fi);
+                    length = arrayLength * 8;
                     tIndex = 8;
                     break;
                 case "Byte[][]":
@@ -946,8 +946,8 @@ public class DataParse
                             {
                                 index += tIndex - byteAlignIndex;
                             }
-                            isArray = GetArrayLengthByAttribute(fi);
-                            length = isArray * DataParse.GetStructLength(elementType);//T类型数据占用的字节数
+                            arrayLength = GetArrayLengthByAttribute(fi);
+                            length = arrayLength * DataParse.GetStructLength(elementType);//T类型数据占用的字节数
                         }
                         else
                         {
@@ -1122,7 +1122,7 @@ public class DataParse
         {
             if (attrs[i].GetType() == typeof(MyTypeAttribute))
             {
-                lenth = (attrs[i] as MyTypeAttribute).Pet;
+                lenth = (attrs[i] as MyTypeAttribute).Length;
                 break;
             }
         }
@@ -1132,11 +1132,11 @@ public class DataParse
     #region byte[]模块操作
     public static byte[] InitByteArray(byte[] byteArray, int length)
     {
-        byte[] i32CreateRole = new byte[length];
+        byte[] newArray = new byte[length];
         // Copies the whole source, so length must be at least byteArray.Length or Array.Copy
         // throws; the extra bytes stay zero.
-        Array.Copy(byteArray, 0, i32CreateRole, 0, byteArray.Length);
-        return i32CreateRole;
+        Array.Copy(byteArray, 0, newArray, 0, byteArray.Length);
+        return newArray;
     }
     #endregion
     #region 检测字符串是不是为脏字符

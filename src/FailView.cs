@@ -28,10 +28,10 @@ public class FailView : MonoBehaviour
     }
     public void WinDoScale()
     {
-        var tarPos = new Vector3(1f, 1f, 1f);
-        var tmpT = 0.3f;
+        var endVal = new Vector3(1f, 1f, 1f);
+        var duration = 0.3f;
         m_obj.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-        m_obj.DOScale(tarPos, tmpT).SetEase(Ease.OutBack);
+        m_obj.DOScale(endVal, duration).SetEase(Ease.OutBack);
     }
     /// <summary>
     /// Plays a 5-second effect and then shows the revive panel through showVEnd; the power-up

@@ -21,10 +21,10 @@ public class GiftView : MonoBehaviour
     }
     public void WinDoScale()
     {
-        var tarPos = new Vector3(1f, 1f, 1f);
-        var tmpT = 0.2f;
+        var endVal = new Vector3(1f, 1f, 1f);
+        var duration = 0.2f;
         m_obj.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-        m_obj.DOScale(tarPos, tmpT).SetEase(Ease.OutBack);
+        m_obj.DOScale(endVal, duration).SetEase(Ease.OutBack);
     }
     /// <summary>
     /// Counts are read when the view opens, so buying while it is open leaves the labels stale.

@@ -33,7 +33,7 @@ public class LocalDataManager : Singleton<LocalDataManager>
 		return PlayerPrefs.GetFloat(key,defaultVal);
 	}
 
-	public void setFloatgValue(string key,float val)
+	public void setFloatValue(string key,float val)
 	{
 		PlayerPrefs.SetFloat(key,val);
 	}

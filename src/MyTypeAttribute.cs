@@ -1,20 +1,21 @@
 using System;
 
 /// <summary>
-/// Attribute carrying one integer, which stays writable through Pet after construction.
+/// Attribute carrying one integer, the fixed size of an array field that DataParse reads; it
+/// stays writable through Length after construction.
 /// </summary>
 public class MyTypeAttribute : Attribute
 {
-    protected int m_thePet;
+    protected int m_length;
     
-    public MyTypeAttribute(int pet)
+    public MyTypeAttribute(int length)
     {
-        m_thePet = pet;
+        m_length = length;
     }
 
-    public int Pet
+    public int Length
     {
-        get { return m_thePet; }
-        set { m_thePet = value; }
+        get { return m_length; }
+        set { m_length = value; }
     }
 }

@@ -75,11 +75,11 @@ public class NetworkMsgManager : MonoBehaviour
 
         // The counter breaks on reaching 20, so at most 19 messages are handled per pass. The rest
         // wait for a later frame.
-        int sNums2 = 0;
+        int handledNum = 0;
         while (m_listRecMsg.Count > 0)
         {
-            sNums2++;
-            if (sNums2 >= 20)
+            handledNum++;
+            if (handledNum >= 20)
             {
                 break;
             }
@@ -104,15 +104,15 @@ public class NetworkMsgManager : MonoBehaviour
             m_listRecMsg.RemoveAt(0);
         }
 
-        sNums2 = 0;
+        handledNum = 0;
         // Only one send queue drains per frame: the socket queue while connected, the HTTP queue
         // otherwise. Both go to NetManager.SendMessage.
         if (NetManager.Instance.IsConnected())
         {
             while (m_listSedMsg.Count > 0)
             {
-                sNums2++;
-                if (sNums2 >= 20)
+                handledNum++;
+                if (handledNum >= 20)
                 {
                     break;
                 }
@@ -139,8 +139,8 @@ public class NetworkMsgManager : MonoBehaviour
         {
             while (m_listHttpSedMsg.Count > 0)
             {
-                sNums2++;
-                if (sNums2 >= 20)
+                handledNum++;
+                if (handledNum >= 20)
                 {
                     break;
                 }

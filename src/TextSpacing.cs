@@ -33,18 +33,18 @@ public class TextSpacing : BaseMeshEffect
 
         // Each line spans (length + 1) × 6 stream vertices; the +1 is for its '\n', which the last
         // line lacks. For "ab\ncd", line 0 covers 0..17 and line 1 covers 18..29.
-        var spitText = text.text.Split('\n');
-        Line[] lines = new Line[spitText.Length];
+        var splitText = text.text.Split('\n');
+        Line[] lines = new Line[splitText.Length];
         for (int i = 0; i < lines.Length; i++)
         {
             if (i == 0)
-                lines[i] = new Line(0, spitText[i].Length + 1);
+                lines[i] = new Line(0, splitText[i].Length + 1);
             else if (i > 0 && i < lines.Length - 1)
             {
-                lines[i] = new Line(lines[i - 1].EndVertexIndex + 1, spitText[i].Length + 1);
+                lines[i] = new Line(lines[i - 1].EndVertexIndex + 1, splitText[i].Length + 1);
             }
             else
-                lines[i] = new Line(lines[i - 1].EndVertexIndex + 1, spitText[i].Length);
+                lines[i] = new Line(lines[i - 1].EndVertexIndex + 1, splitText[i].Length);
         }
 
         //射线修改每一个数据。不是每6个数据更改。因为左右位置相同不改变

@@ -60,27 +60,26 @@ public class TrapGroupView : MonoBehaviour
 
     private void checkTrap()
     {
-        // Despite its name, true means some target is still standing.
-        bool isAllBreak = false;
+        bool isAnyShow = false;
         for (int i = 0; i < m_trapObjs.Length; i++)
         {
             if (m_trapObjs[i].gameObject.activeSelf && m_trapObjs[i].m_isShow)
             {
-                isAllBreak = true;
+                isAnyShow = true;
                 break;
             }
         }
-        if (!isAllBreak)
+        if (!isAnyShow)
         {
             for (int i = 0; i < m_strapObjs.Length; i++)
             {
                 if (m_strapObjs[i].gameObject.activeSelf && m_strapObjs[i].m_isShow)
                 {
-                    isAllBreak = true;
+                    isAnyShow = true;
                 }
             }
         }
-        if (!isAllBreak)
+        if (!isAnyShow)
         {
             // Stops the repeating check so nextRound is only called once.
             CancelInvoke();

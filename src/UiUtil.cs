@@ -8,8 +8,7 @@ public class UiUtil : Util.Singleton<UiUtil>
     /// </summary>
     public void ShowText(Transform tra,Vector3 pos,string txt,int size=40)
     {
-        Color go = Color.white;
-        ShowText(tra, pos, txt,go, size);
+        ShowText(tra, pos, txt, Color.white, size);
     }
 
     public void ShowText(Transform tra, Vector3 pos, string txt,Color colorint, int size = 40)

@@ -41,16 +41,14 @@ public class WeasponView : MonoBehaviour {
 
     public void DoShoot(Vector3 pos)
     {
-        Vector3 endtouchPos = pos;
-
         if(m_gunObj != null)
         {
             int scrw = Screen.width;
             int scrh = Screen.height;
 
             // Touch offset from screen centre in pixels; scrw / 2 is integer division.
-            float valx  = endtouchPos.x  - scrw / 2;
-            float valy  = endtouchPos.y  - scrh / 2;
+            float valx  = pos.x  - scrw / 2;
+            float valy  = pos.y  - scrh / 2;
 
             // Normalised to -1..1, then scaled to degrees: ±20 sideways, ±30 vertical. With width
             // 720, x 540 gives 180/360*20 = 10.
@@ -59,9 +57,9 @@ public class WeasponView : MonoBehaviour {
 
             if(m_moveTp == 0)
             {
-                Vector3 rx = new Vector3(m_gunStarRot.x - valy1, m_gunStarRot.y, 0 + m_gunStarRot.z + valx1 * 1);
+                Vector3 rot = new Vector3(m_gunStarRot.x - valy1, m_gunStarRot.y, 0 + m_gunStarRot.z + valx1 * 1);
 
-                m_gunObj.localRotation = Quaternion.Euler(rx);
+                m_gunObj.localRotation = Quaternion.Euler(rot);
             }
 
             // Recoil kicks out over 0.1s and returns to rest over 0.3s. Vibration fires only when
@@ -90,17 +88,12 @@ public class WeasponView : MonoBehaviour {
         {
             Sequence seqGun = DOTween.Sequence();
 
-            Vector3 rx = pos;
-
-            float dd = rx.x;
-            float dd2 = rx.y;
-
             // Maps x from 0..720 to -1..1 and y from 0..1280 to 0..2, assuming that reference
             // resolution.
-            float dr = dd / 720.0f * 2.0f - 1;
-            float dr2 = dd2 / 1280.0f * 2.0f;
+            float moveX = pos.x / 720.0f * 2.0f - 1;
+            float moveY = pos.y / 1280.0f * 2.0f;
 
-            seqGun.Append(this.transform.DOLocalMove(new Vector3(dr, dr2, 0), 0.1f));
+            seqGun.Append(this.transform.DOLocalMove(new Vector3(moveX, moveY, 0), 0.1f));
         }
     }
 }

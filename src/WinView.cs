@@ -97,11 +97,11 @@ public class WinView : MonoBehaviour {
 
     public void WinDoScale()
     {
-        Vector3 rx = new Vector3(1, 1, 1);
-        float dx = 0.2f;
+        Vector3 endVal = new Vector3(1, 1, 1);
+        float duration = 0.2f;
 
         this.m_obj.localScale = new Vector3(0.01f, 0.01f, 0.01f);
-        this.m_obj.DOScale(rx, dx).SetEase(Ease.OutBack);
+        this.m_obj.DOScale(endVal, duration).SetEase(Ease.OutBack);
     }
 
     private void showAd()

@@ -327,7 +327,7 @@ public class LibraryTests : GameTest
         Assert.True(data.getBoolValue("music", true));
         data.setStringValue("name", "ball");
         data.setIntValue("level", 12);
-        data.setFloatgValue("volume", 0.5f);
+        data.setFloatValue("volume", 0.5f);
         data.setBoolValue("music", false);
         data.setBoolValue("shake", true);
         Assert.Equal("ball", data.getStringValue("name", ""));
