@@ -56,8 +56,7 @@ public class BundsView : MonoBehaviour
             m_bg1.gameObject.SetActive(true);
             m_bg2.gameObject.SetActive(false);
             // Random.value can return 1.0, which would give index 4 and leave every icon hidden.
-            int tmpInd = (int)(Random.value * 4);
-            m_rwInd = tmpInd;
+            m_rwInd = (int)(Random.value * 4);
             m_rwobjView1_0.gameObject.SetActive(false);
             m_rwobjView1_1.gameObject.SetActive(false);
             m_rwobjView1_2.gameObject.SetActive(false);
@@ -101,10 +100,8 @@ public class BundsView : MonoBehaviour
             m_bg0.gameObject.SetActive(false);
             m_bg1.gameObject.SetActive(false);
             m_bg2.gameObject.SetActive(true);
-            int tmpInd = (int)(Random.value * 4);
-            m_rw1Ind = tmpInd;
-            tmpInd = (int)(Random.value * 4);
-            m_rw2Ind = tmpInd;
+            m_rw1Ind = (int)(Random.value * 4);
+            m_rw2Ind = (int)(Random.value * 4);
             // Bumping to the next index keeps the two rewards different; for example, both rolled
             // 3 gives 3 and 0.
             if (m_rw2Ind == m_rw1Ind)

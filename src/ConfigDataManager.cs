@@ -26,9 +26,9 @@ public class ConfigDataManager : Singleton<ConfigDataManager>
         {
             return  JsonFileName[key];
         }
-        catch (System.Exception e)
+        catch (System.Exception)
         {
-            return null; ;
+            return null;
         }
     }
     public void LoadData()

@@ -135,7 +135,7 @@ public class DataParse
                     int iArrayIndex = 0;
                     for (int i = 0, iLength = iArray.Length; i < iLength; i++)
                     {
-                        byte[] single = BitConverter.GetBytes((Int32)iArray[i]);
+                        byte[] single = BitConverter.GetBytes(iArray[i]);
                         MemCpy(iTempByte, single, iArrayIndex);
                         iArrayIndex += 4;
                     }
@@ -156,9 +156,7 @@ public class DataParse
                     int uiArrayIndex = 0;
                     for (int i = 0, iLength = uiArray.Length; i < iLength; i++)
                     {
-                        // The value is reinterpreted as Int32 before GetBytes; the four bytes are
-                        // identical to those of the UInt32, so the wire output is unchanged.
-                        byte[] single = BitConverter.GetBytes((Int32)uiArray[i]);
+                        byte[] single = BitConverter.GetBytes(uiArray[i]);
                         MemCpy(uiTempByte, single, uiArrayIndex);
                         uiArrayIndex += 4;
                     }
@@ -177,7 +175,7 @@ public class DataParse
                     int i16ArrayIndex = 0;
                     for (int i = 0, iLength = i16Array.Length; i < iLength; i++)
                     {
-                        byte[] single = BitConverter.GetBytes((Int16)i16Array[i]);
+                        byte[] single = BitConverter.GetBytes(i16Array[i]);
                         MemCpy(i16TempByte, single, i16ArrayIndex);
                         i16ArrayIndex += 2;
                     }
@@ -196,7 +194,7 @@ public class DataParse
                     int ui16ArrayIndex = 0;
                     for (int i = 0, iLength = ui16Array.Length; i < iLength; i++)
                     {
-                        byte[] single = BitConverter.GetBytes((UInt16)ui16Array[i]);
+                        byte[] single = BitConverter.GetBytes(ui16Array[i]);
                         MemCpy(ui16TempByte, single, ui16ArrayIndex);
                         ui16ArrayIndex += 2;
                     }
@@ -354,8 +352,7 @@ public class DataParse
         // the sizes that usually explain the failure.
         try
         {
-            var res = StructBitConverter(receiveData, type);
-            return res;
+            return StructBitConverter(receiveData, type);
         }
         catch(Exception e)
         {
@@ -1205,7 +1202,6 @@ public class DataParse
     /// </summary>
     public static T[][] ArrayToTwoArray<T>(T[] sou, int m, int n)
     {
-        int length = sou.Length;
         T[][] res = new T[m][];
         for (int i = 0; i < m; i++)
         {

@@ -55,15 +55,13 @@ public class EventControl : ControlsBase<EventControl>
 
     private void onButtonClick(object data)
     {
-        float vol = 0.6f;
         // Effect "B02" at 0.6 volume for ordinary buttons; close buttons play "B01" instead.
-        AudioManager.PlayEffectAudio("B02", false, vol, false);
+        AudioManager.PlayEffectAudio("B02", false, 0.6f, false);
     }
 
     private void onCloseButtonClick(object data)
     {
-        float vol = 0.6f;
-        AudioManager.PlayEffectAudio("B01", false, vol, false);
+        AudioManager.PlayEffectAudio("B01", false, 0.6f, false);
     }
 
     private void onListMove(object data)

@@ -49,8 +49,7 @@ public class FailView : MonoBehaviour
         // Invoke finds the method by name, so renaming showVEnd silently breaks this.
         Invoke("showVEnd", 5);
         AudioManager.PlayEffectAudio("fail", false);
-        int tmpInd = Random.Range(0, 4);
-        m_rwInd = tmpInd;
+        m_rwInd = Random.Range(0, 4);
         m_rwobjView0.gameObject.SetActive(false);
         m_rwobjView1.gameObject.SetActive(false);
         m_rwobjView2.gameObject.SetActive(false);
@@ -106,13 +105,11 @@ public class FailView : MonoBehaviour
         sequence.Append(m_timeNum.DOText("0", 1));
         if (MainMenuView.m_this.m_MainGameView.m_gameMod == 1)
         {
-            // The ?? applies to the whole concatenated string, which is never null, so it has no
-            // effect.
-            m_lvNum.text = "关卡:" + Util.Singleton<GameManager>.Instance.m_UserInfo.m_missInd??"";
+            m_lvNum.text = "关卡:" + Util.Singleton<GameManager>.Instance.m_UserInfo.m_missInd;
         }
         else
         {
-            m_lvNum.text = "关卡:" + Util.Singleton<GameManager>.Instance.m_roundInd??"";
+            m_lvNum.text = "关卡:" + Util.Singleton<GameManager>.Instance.m_roundInd;
         }
     }
     /// <summary>

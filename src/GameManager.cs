@@ -168,7 +168,7 @@ public class GameManager : Singleton<GameManager>
         else
             tval = tval + (int)(UnityEngine.Random.value * 1.0f);
         // Net effect is tval * 0.01, so a draw of 150 returns 1.5.
-        tval = (float)(tval * 0.01f * 100.0f) / 100.0f;
+        tval = tval * 0.01f * 100.0f / 100.0f;
 
         return tval;
     }
@@ -178,7 +178,7 @@ public class GameManager : Singleton<GameManager>
     public void addHbVal(float sval)
     {
         m_UserInfo.m_hbVal += sval;
-        m_UserInfo.m_hbVal = (float)(m_UserInfo.m_hbVal * 100.0f) / 100.0f;
+        m_UserInfo.m_hbVal = m_UserInfo.m_hbVal * 100.0f / 100.0f;
         OnPause();
     }
     public float getHbVal()

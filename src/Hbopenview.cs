@@ -44,7 +44,7 @@ public class Hbopenview : MonoBehaviour
     {
         // On reward: draw a random amount, show it, credit it, then swap bg1 for bg2. The failure
         // and close callbacks do nothing.
-        ControlsBase<AdControl>.Instance.ShowRwAd("3", new AndroidControl.Callback(() => {
+        ControlsBase<AdControl>.Instance.ShowRwAd("3", () => {
             float hbval = Util.Singleton<GameManager>.Instance.getRandHbVal();
             m_hbval = hbval;
             m_hbnum.text = hbval + "元";
@@ -52,21 +52,21 @@ public class Hbopenview : MonoBehaviour
             m_dbbtn.gameObject.SetActive(true);
             m_bg1.gameObject.SetActive(false);
             m_bg2.gameObject.SetActive(true);
-        }), new AndroidControl.Callback(() => {
-        }), new AndroidControl.Callback(() => {
-        }));
+        }, () => {
+        }, () => {
+        });
     }
 
     public void clickDbAdGet()
     {
-        ControlsBase<AdControl>.Instance.ShowRwAd("3", new AndroidControl.Callback(() => {
+        ControlsBase<AdControl>.Instance.ShowRwAd("3", () => {
             // Credits the same amount a second time, so the label shows the total. For example,
             // 0.3 credited twice shows 0.6.
             Util.Singleton<GameManager>.Instance.addHbVal(m_hbval);
             m_hbnum.text = (m_hbval * 2f) + "元";
             m_dbbtn.gameObject.SetActive(false);
-        }), new AndroidControl.Callback(() => {
-        }), new AndroidControl.Callback(() => {
-        }));
+        }, () => {
+        }, () => {
+        });
     }
 }

@@ -1642,8 +1642,7 @@ public class MainGameView : MonoBehaviour {
 		}
 	}
 	public void onTouchEnter(){
-		Vector3 onpos = Input.mousePosition;
-		m_touchSPos = onpos;
+		m_touchSPos = Input.mousePosition;
 		m_isMove = false;
 		m_rotaVal = m_cameraBg.transform.localRotation.eulerAngles.y;//start转动值
 		m_cameraBg.transform.DOPause ();

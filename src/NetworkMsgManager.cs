@@ -95,7 +95,7 @@ public class NetworkMsgManager : MonoBehaviour
                     Debug.LogError("DistributedResponse null");
                 }
             }
-            catch (System.Exception e)
+            catch (System.Exception)
             {
                 Debug.LogError("DistributedResponse error" + m_listRecMsg[0].getActionId());
             }
@@ -128,7 +128,7 @@ public class NetworkMsgManager : MonoBehaviour
                         Debug.LogError("ParseRequest null");
                     }
                 }
-                catch (System.Exception e)
+                catch (System.Exception)
                 {
                     Debug.LogError("ParseRequest error" + m_listSedMsg[0].getActionId());
                 }
@@ -156,7 +156,7 @@ public class NetworkMsgManager : MonoBehaviour
                         Debug.LogError("ParseRequest null");
                     }
                 }
-                catch (System.Exception e)
+                catch (System.Exception)
                 {
                     Debug.LogError("ParseRequest error" + m_listHttpSedMsg[0].getActionId());
                 }
@@ -274,7 +274,7 @@ public class NetworkMsgManager : MonoBehaviour
                 NetManager.Instance.OnDisConnect();
             }
         }
-        catch (System.Exception e)
+        catch (System.Exception)
         {
             NetManager.Instance.OnDisConnect();
         }

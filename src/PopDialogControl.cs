@@ -123,8 +123,7 @@ public class PopDialogControl : ControlsBase<PopDialogControl>
         {
             return null;
         }
-        GameObject parentObj = null;
-        parentObj = GameObject.Find("SecPage");
+        GameObject parentObj = GameObject.Find("SecPage");
 
         if (parentObj != null)
         {

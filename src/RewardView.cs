@@ -176,7 +176,6 @@ public class RewardView : MonoBehaviour
                 m_item.SetNativeSize();
                 m_item.transform.localScale = new Vector3(0.85f, 0.85f, 0.85f);
                 m_text.text = "X" + arr[1];
-                int type = int.Parse(arr[0]);
                 int num = int.Parse(arr[1]);
                 Util.Singleton<GameManager>.Instance.AddDiamonds(num);
             }
@@ -186,7 +185,6 @@ public class RewardView : MonoBehaviour
                 m_item.SetNativeSize();
                 m_item.transform.localScale = new Vector3(0.85f, 0.85f, 0.85f);
                 m_text.text = "X" + arr[1];
-                int type = int.Parse(arr[0]);
                 int num = int.Parse(arr[1]);
                 Util.Singleton<GameManager>.Instance.AddTools(1, num);
             }
@@ -196,7 +194,6 @@ public class RewardView : MonoBehaviour
                 m_item.SetNativeSize();
                 m_item.transform.localScale = new Vector3(0.85f, 0.85f, 0.85f);
                 m_text.text = "X" + arr[1];
-                int type = int.Parse(arr[0]);
                 int num = int.Parse(arr[1]);
                 Util.Singleton<GameManager>.Instance.AddTools(2, num);
             }
@@ -206,7 +203,6 @@ public class RewardView : MonoBehaviour
                 m_item.SetNativeSize();
                 m_item.transform.localScale = new Vector3(0.85f, 0.85f, 0.85f);
                 m_text.text = "X" + arr[1];
-                int type = int.Parse(arr[0]);
                 int num = int.Parse(arr[1]);
                 Util.Singleton<GameManager>.Instance.AddTools(3, num);
             }
@@ -216,7 +212,6 @@ public class RewardView : MonoBehaviour
                 m_item.SetNativeSize();
                 m_item.transform.localScale = new Vector3(0.85f, 0.85f, 0.85f);
                 m_text.text = "X" + arr[1];
-                int type = int.Parse(arr[0]);
                 int num = int.Parse(arr[1]);
                 Util.Singleton<GameManager>.Instance.AddTools(4, num);
             }

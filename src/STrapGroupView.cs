@@ -22,7 +22,6 @@ public class STrapGroupView : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        int key = MainGameView.m_colorInd;
         for (int i = 0; i < m_trapObjs.Length; i++) {
             var obj = m_trapObjs[i].GetComponent<MeshRenderer>();
         }

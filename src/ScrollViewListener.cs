@@ -110,7 +110,6 @@ public class ScrollViewListener : MonoBehaviour, IDragHandler, IBeginDragHandler
     {
         CurIndex = index;
         CheckCurIndex();
-        var targetPos = m_PageVector[CurIndex];
         content.DOLocalMoveX(m_PageVector[CurIndex], 0.5f);
         Toggle(CurIndex);
         if (OnPageChange != null)

@@ -53,14 +53,12 @@ public class ShopDiamondView : MonoBehaviour
     }
     public void clickBuy(int ind)
     {
-        // Copied for the callbacks, which run after the ad or purchase finishes.
-        int tmpInd = ind;
-        if (tmpInd == 0)
+        if (ind == 0)
         {
             ControlsBase<AdControl>.Instance.ShowRwAd("2", () =>
             {
                 ShopDiamondView.m_isLook = true;
-                if (tmpInd == 0)
+                if (ind == 0)
                 {
                     MainMenuView.m_this.ShowGift("1-50");
                     ControlsBase<AndroidControl>.Instance.CallAndroidUseToolsFunc("UseTools", "免费钻石");
@@ -80,17 +78,17 @@ public class ShopDiamondView : MonoBehaviour
         }
         else
         {
-            ControlsBase<AdControl>.Instance.BuyItem(m_purId[tmpInd], () =>
+            ControlsBase<AdControl>.Instance.BuyItem(m_purId[ind], () =>
         {
-            if (tmpInd == 1)
+            if (ind == 1)
             {
                 MainMenuView.m_this.ShowGift("1-500");
             }
-            else if (tmpInd == 2)
+            else if (ind == 2)
             {
                 MainMenuView.m_this.ShowGift("1-1800");
             }
-            else if (tmpInd == 3)
+            else if (ind == 3)
             {
                 MainMenuView.m_this.ShowGift("1-7000");
             }

@@ -106,8 +106,6 @@ public class SigninManager : Singleton<SigninManager>
     /// </summary>
     public bool DoSignin(bool isAd = false)
     {
-        bool b = true;
-
         if (IsCanSignin())//可以签到
         {
             int curY = System.DateTime.Now.Year;
@@ -130,7 +128,7 @@ public class SigninManager : Singleton<SigninManager>
                 GetSignGift(m_SigninInfo.NoConSigninDays);
         }
 
-        return b;
+        return true;
     }
     void GetSignGift(int dayInd)
     {

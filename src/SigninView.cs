@@ -37,7 +37,6 @@ public class SigninView : MonoBehaviour
     {
         this.gameObject.SetActive(true);
         WinDoScale();
-        int conDay = SigninManager.Instance.m_SigninInfo.ConSigninDays;//当前已经连续签到了几天
         int noConDay = SigninManager.Instance.m_SigninInfo.NoConSigninDays;
         // Above 7 no markers are switched on, and markers already active are never turned off
         // here.

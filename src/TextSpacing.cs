@@ -29,8 +29,6 @@ public class TextSpacing : BaseMeshEffect
         List<UIVertex> stream = new List<UIVertex>();
         vh.GetUIVertexStream(stream);
 
-        var countIndex = vh.currentIndexCount;
-
         // Each line spans (length + 1) × 6 stream vertices; the +1 is for its '\n', which the last
         // line lacks. For "ab\ncd", line 0 covers 0..17 and line 1 covers 18..29.
         var splitText = text.text.Split('\n');

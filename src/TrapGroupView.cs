@@ -19,20 +19,17 @@ public class TrapGroupView : MonoBehaviour
         // Empty inspector arrays fall back to the child components.
         if (m_trapObjs.Length == 0)
         {
-            var objs = GetComponentsInChildren<TrapView>();
-            this.m_trapObjs = objs;
+            this.m_trapObjs = GetComponentsInChildren<TrapView>();
         }
         if (m_strapObjs.Length == 0)
         {
-            var objs2 = GetComponentsInChildren<STrapGroupView>();
-            this.m_strapObjs = objs2;
+            this.m_strapObjs = GetComponentsInChildren<STrapGroupView>();
         }
         // The count must be taken after the fallback so it matches the arrays being checked.
         MainMenuView.m_this.m_MainGameView.setMissTrapNum(this.m_trapObjs.Length + this.m_strapObjs.Length);
 
 
-        Rigidbody[] bodys;
-        bodys = gameObject.GetComponentsInChildren<Rigidbody>();
+        Rigidbody[] bodys = gameObject.GetComponentsInChildren<Rigidbody>();
         for (int i = 0; i < bodys.Length; i++)
         {
             // Freezes falling bodies until startBody, 0.1 s later, so the stack doesn't collapse

@@ -30,7 +30,6 @@ public class TrapView : MonoBehaviour
         Invoke("reView", 0f);
     }
     private void reView() {
-        int key = MainGameView.m_colorInd;
         if (!m_isBump) {
             var renderer = gameObject.GetComponent<MeshRenderer>();
         }

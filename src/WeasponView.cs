@@ -57,7 +57,7 @@ public class WeasponView : MonoBehaviour {
 
             if(m_moveTp == 0)
             {
-                Vector3 rot = new Vector3(m_gunStarRot.x - valy1, m_gunStarRot.y, 0 + m_gunStarRot.z + valx1 * 1);
+                Vector3 rot = new Vector3(m_gunStarRot.x - valy1, m_gunStarRot.y, m_gunStarRot.z + valx1);
 
                 m_gunObj.localRotation = Quaternion.Euler(rot);
             }

@@ -33,9 +33,7 @@ public class WinView : MonoBehaviour {
 
         // Picks one of four reward images. The same index later chooses the gift id in
         // clickReward.
-        int rwInd = UnityEngine.Random.Range(0, 4);
-
-        m_rwInd = rwInd;
+        m_rwInd = UnityEngine.Random.Range(0, 4);
 
         m_rwobjView0.gameObject.SetActive(false);
         m_rwobjView1.gameObject.SetActive(false);
@@ -51,26 +49,26 @@ public class WinView : MonoBehaviour {
 
             MainMenuView.m_this.changeView();
 
-            Sprite m_tips = ResourcesLoad.Load<Sprite>("Texture/Ui/05game_xuanzedapao/1/03");
-            MainMenuView.m_this.showSkinTips(m_tips);
+            Sprite tips = ResourcesLoad.Load<Sprite>("Texture/Ui/05game_xuanzedapao/1/03");
+            MainMenuView.m_this.showSkinTips(tips);
         }
         else if(Util.Singleton<GameManager>.Instance.m_UserInfo.m_missInd == 11)
         {
             Util.Singleton<GameManager>.Instance.m_UserInfo.m_viewTp[3] = 1;
-            Sprite m_tips = ResourcesLoad.Load<Sprite>("Texture/Ui/05game_xuanzedapao/1/04");
-            MainMenuView.m_this.showSkinTips(m_tips);
+            Sprite tips = ResourcesLoad.Load<Sprite>("Texture/Ui/05game_xuanzedapao/1/04");
+            MainMenuView.m_this.showSkinTips(tips);
         }
         else if(Util.Singleton<GameManager>.Instance.m_UserInfo.m_missInd == 21)
         {
             Util.Singleton<GameManager>.Instance.m_UserInfo.m_viewTp[4] = 1;
-            Sprite m_tips = ResourcesLoad.Load<Sprite>("Texture/Ui/05game_xuanzedapao/1/05");
-            MainMenuView.m_this.showSkinTips(m_tips);
+            Sprite tips = ResourcesLoad.Load<Sprite>("Texture/Ui/05game_xuanzedapao/1/05");
+            MainMenuView.m_this.showSkinTips(tips);
         }
         else if(Util.Singleton<GameManager>.Instance.m_UserInfo.m_missInd == 41)
         {
             Util.Singleton<GameManager>.Instance.m_UserInfo.m_viewTp[5] = 1;
-            Sprite m_tips = ResourcesLoad.Load<Sprite>("Texture/Ui/05game_xuanzedapao/1/06");
-            MainMenuView.m_this.showSkinTips(m_tips);
+            Sprite tips = ResourcesLoad.Load<Sprite>("Texture/Ui/05game_xuanzedapao/1/06");
+            MainMenuView.m_this.showSkinTips(tips);
         }
 
         if(m_rwInd == 0)
