@@ -174,8 +174,7 @@ public class MainMenuView : MonoBehaviour
         m_MainGameView.m_gameMod = GameModel.missGame;
         Util.Singleton<GameManager>.Instance.initGame(GameModel.missGame);
 
-        // OnPause runs right after the user info changes here and in the toggles, so it likely
-        // also saves state as well as pausing.
+        // OnPause writes the save, here and in the toggles, right after the user info changes.
         Util.Singleton<GameManager>.Instance.OnPause();
 
         //背景光效

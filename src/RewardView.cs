@@ -218,7 +218,7 @@ public class RewardView : MonoBehaviour
 
         }
 
-        // Called after all grants, and it may also save the new balances.
+        // Called after all grants, so the save holds the new balances.
         Util.Singleton<GameManager>.Instance.OnPause();
 
         WinDoScale();

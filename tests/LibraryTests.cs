@@ -117,7 +117,6 @@ public class LibraryTests : GameTest
 
     int Count(string text) { return Regex.Matches(Output, Regex.Escape(text)).Count; }
 
-    // Job 29
     [Fact]
     public void DataParsePacksStructsToBytesAndBack()
     {
@@ -228,7 +227,6 @@ public class LibraryTests : GameTest
         Assert.Equal(16, DataParse.GetStructLength<Other.LibItem>());
     }
 
-    // Job 30
     [Fact]
     public void TimerManagerRunsItsTimeTaskOnceWhenItsTimeIsPast()
     {
@@ -279,7 +277,6 @@ public class LibraryTests : GameTest
         Assert.InRange(up.GetElapsedTime(), -5, -4);
     }
 
-    // Job 31
     [Fact]
     public void SerializationCarriesListsAndDictionariesThroughJsonUtility()
     {
@@ -300,7 +297,6 @@ public class LibraryTests : GameTest
         Assert.Throws<ArgumentException>(() => JsonUtility.FromJson<Serialization<int, string>>("{\"keys\":[1,1],\"values\":[\"a\",\"b\"]}"));
     }
 
-    // Job 32
     [Fact]
     public void ConfigDataManagerMapsKeysAndLoadsTheShippedTables()
     {
@@ -318,7 +314,6 @@ public class LibraryTests : GameTest
         Assert.Equal(4002, config.LoadJson<QuestAreaDefine>("QuestArea")[1].Item_ID);
     }
 
-    // Job 33
     [Fact]
     public void LocalDataManagerKeepsValuesByType()
     {
@@ -339,7 +334,6 @@ public class LibraryTests : GameTest
         Assert.False(data.getBoolValue("shake", true));
     }
 
-    // Job 34
     [Fact]
     public void LoadResManagerCompletesAtLaunch()
     {
@@ -350,7 +344,6 @@ public class LibraryTests : GameTest
         Assert.DoesNotContain("LoadAssetData missing", Output);
     }
 
-    // Job 35
     [Fact]
     public void NetworkRequestIsPostedSignedAndItsAnswerReachesTheHandler()
     {
@@ -454,7 +447,6 @@ public class LibraryTests : GameTest
         Assert.False(net.m_IsReconnect);
     }
 
-    // Job 36
     [Fact]
     public void TreasureInstanceHooksDressupAndControlSingletonsWork()
     {

@@ -4,8 +4,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Playing a game: hits, fail and revive, power-up tools, chests and Back (jobs 11 to 15), and the
-/// rules they rest on.
+/// Playing a game: hits, fail and revive, power-up tools, chests and Back, and the rules they rest
+/// on.
 /// </summary>
 public class PlayTests : GameTest
 {

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 using Xunit;
 using Object = UnityEngine.Object;
 
-/// <summary>Jobs 22-28: scripts that scenes and prefabs carry, built as the scene would hold them.</summary>
+/// <summary>Scripts that scenes and prefabs carry, built as the scene would hold them.</summary>
 public class ScriptTests : GameTest
 {
     // A scene object under parent; inactive ones get their serialized fields before Awake, as a prefab does.
