@@ -103,7 +103,7 @@ public class FailView : MonoBehaviour
         sequence.Append(m_timeNum.DOText("2", 1));
         sequence.Append(m_timeNum.DOText("1", 1));
         sequence.Append(m_timeNum.DOText("0", 1));
-        if (MainMenuView.m_this.m_MainGameView.m_gameMod == 1)
+        if (MainMenuView.m_this.m_MainGameView.m_gameMod == GameModel.missGame)
         {
             m_lvNum.text = "关卡:" + Util.Singleton<GameManager>.Instance.m_UserInfo.m_missInd;
         }
@@ -135,11 +135,11 @@ public class FailView : MonoBehaviour
         {
             CancelInvoke();
             Util.Singleton<GameManager>.Instance.reStartGame();
-            if (MainMenuView.m_this.m_MainGameView.m_gameMod == 1)
+            if (MainMenuView.m_this.m_MainGameView.m_gameMod == GameModel.missGame)
             {
                 ControlsBase<AndroidControl>.Instance.CallAndroidUseToolsFunc("UseTools", "关卡复活");
             }
-            else if (MainMenuView.m_this.m_MainGameView.m_gameMod == 3)
+            else if (MainMenuView.m_this.m_MainGameView.m_gameMod == GameModel.timeEnd)
             {
                 ControlsBase<AndroidControl>.Instance.CallAndroidUseToolsFunc("UseTools", "时间复活");
             }

@@ -66,7 +66,7 @@ public class MainGameView : MonoBehaviour {
 	public Text m_missJdTxt;//进度提示
 	public Transform m_missJdTxtBg;
 	private float m_missJdVal = 0f;//进度值
-	public int m_gameMod = 1;//游戏模式 1：闯关 2：无尽 3：时间
+	public int m_gameMod = GameModel.missGame;//游戏模式 1：闯关 2：无尽 3：时间
 	public int m_ditLostNum = 10;//达标基础球数
 	public int m_ditNum = 10;//不丢失达标基础球数
 
@@ -264,7 +264,7 @@ public class MainGameView : MonoBehaviour {
 
 		m_trapBg.gameObject.SetActive (true);
 
-		if (mod == 1) {
+		if (mod == GameModel.missGame) {
 			m_ballNumTxt.gameObject.SetActive (true);//展示状态
 			m_ballErNumTxt.gameObject.SetActive (true);
 			m_ballDrNumTxt.gameObject.SetActive (false);
@@ -280,7 +280,7 @@ public class MainGameView : MonoBehaviour {
 			m_missJdTxtBg.gameObject.SetActive (false);
 			m_missSlider.gameObject.SetActive (true);
 			m_missSlider.value = 0;
-		}else if(mod ==3){
+		}else if(mod ==GameModel.timeEnd){
 			m_ballNumTxt.gameObject.SetActive (true);//展示状态
 			m_ballErNumTxt.gameObject.SetActive (false);
 			m_ballDrNumTxt.gameObject.SetActive (false);
@@ -316,9 +316,9 @@ public class MainGameView : MonoBehaviour {
 			m_rwSliderFg.sprite = ResourcesLoad.Load<Sprite> ("Texture/Ui/09game_bunds/ss_progressbar01");
 		}
 		m_gameMod = mod;
-		if (m_gameMod == 1) {
+		if (m_gameMod == GameModel.missGame) {
 			ControlsBase<AndroidControl>.Instance.CallAndroidStartMissionFunc ("StartMission", "闯关");
-		} else if (m_gameMod == 3) {
+		} else if (m_gameMod == GameModel.timeEnd) {
 			ControlsBase<AndroidControl>.Instance.CallAndroidStartMissionFunc ("StartMission", "时间");
 		} else {
 			ControlsBase<AndroidControl>.Instance.CallAndroidStartMissionFunc ("StartMission", "无尽");
@@ -346,13 +346,13 @@ public class MainGameView : MonoBehaviour {
 	public void saveGame(){
 		m_backBtn.gameObject.SetActive (true);
 		m_FailView.gameObject.SetActive (false);
-		if (m_gameMod == 1) {
+		if (m_gameMod == GameModel.missGame) {
 			Singleton<GameManager>.Instance.m_ballNum = 5;
 			m_ballNumTxt.gameObject.SetActive (true);//展示状态
 			m_ballErNumTxt.gameObject.SetActive (true);
 			m_ballDrNumTxt.gameObject.SetActive (false);
 			m_ballTmNumTxt.gameObject.SetActive (false);
-		} else if (m_gameMod == 3) {
+		} else if (m_gameMod == GameModel.timeEnd) {
 			Singleton<GameManager>.Instance.m_ballNum = 30;
 			m_ballNumTxt.gameObject.SetActive (true);//展示状态
 			m_ballErNumTxt.gameObject.SetActive (false);
@@ -408,7 +408,7 @@ public class MainGameView : MonoBehaviour {
 			if(m_FailView.gameObject.activeSelf){//防止重复调用
 				m_FailView.gameObject.SetActive (false);
 			}
-			if (m_gameMod == 1) {
+			if (m_gameMod == GameModel.missGame) {
 				if(m_isEnd){
 					return;
 				}
@@ -439,15 +439,15 @@ public class MainGameView : MonoBehaviour {
 		//truthb
 		if (Singleton<GameManager>.Instance.m_ballNum <= 0) {		//出现fail
 			m_FailView.showView();
-			if (m_gameMod == 1) {
+			if (m_gameMod == GameModel.missGame) {
 				ControlsBase<AndroidControl>.Instance.CallAndroidEndMissionFunc ("EndMission", "闯关", false,"");
-			} else if(m_gameMod==3){
+			} else if(m_gameMod==GameModel.timeEnd){
 				ControlsBase<AndroidControl>.Instance.CallAndroidEndMissionFunc ("EndMission", "时间", false,Singleton<GameManager>.Instance.m_UserInfo.m_timeEndMax+"");
 			} else {
 				ControlsBase<AndroidControl>.Instance.CallAndroidEndMissionFunc ("EndMission", "无尽", false,Singleton<GameManager>.Instance.m_UserInfo.m_reEndMax+"");
 			}
 		} else {
-			if(m_gameMod == 3){
+			if(m_gameMod == GameModel.timeEnd){
 				m_FailView.showView();
 				ControlsBase<AndroidControl>.Instance.CallAndroidEndMissionFunc ("EndMission", "时间", false,Singleton<GameManager>.Instance.m_UserInfo.m_timeEndMax+"");
 			}
@@ -458,7 +458,7 @@ public class MainGameView : MonoBehaviour {
 	/// once, when the count reaches 0, and then the repeat is cancelled.
 	/// </summary>
 	private void loopTimes(){
-		if (m_gameMod == 3) {
+		if (m_gameMod == GameModel.timeEnd) {
 			if(Singleton<GameManager>.Instance.m_timeNums<0){
 				return;
 			}
@@ -498,7 +498,7 @@ public class MainGameView : MonoBehaviour {
 		m_roundNumMax = num;
 	}
 	public void flushMissSlider(){
-		if (m_gameMod == 1) {
+		if (m_gameMod == GameModel.missGame) {
 			m_roundNum ++;
 			float oVal = Singleton<GameManager>.Instance.m_roundVal;//每一波平均值
 
@@ -524,8 +524,8 @@ public class MainGameView : MonoBehaviour {
 		}
 	}
 	private void flushJind(){//刷新进度 以回合判定
-		if (m_gameMod != 1) {
-			if (m_gameMod == 3) {
+		if (m_gameMod != GameModel.missGame) {
+			if (m_gameMod == GameModel.timeEnd) {
 				m_tEndTxt.text = "关卡:"+Singleton<GameManager>.Instance.m_roundInd;
 			} else {
 				m_rEndTxt.text = "关卡:"+Singleton<GameManager>.Instance.m_roundInd;
@@ -539,12 +539,12 @@ public class MainGameView : MonoBehaviour {
 	public void nextRound(int ind){
 		if (m_FailView.gameObject.activeSelf) {
 			m_FailView.gameObject.SetActive (false);
-			if (m_gameMod == 1) {
+			if (m_gameMod == GameModel.missGame) {
 				m_ballNumTxt.gameObject.SetActive (true);//展示状态
 				m_ballErNumTxt.gameObject.SetActive (true);
 				m_ballDrNumTxt.gameObject.SetActive (false);
 				m_ballTmNumTxt.gameObject.SetActive (false);
-			} else if (m_gameMod == 3) {			
+			} else if (m_gameMod == GameModel.timeEnd) {			
 				m_ballNumTxt.gameObject.SetActive (true);//展示状态
 				m_ballErNumTxt.gameObject.SetActive (false);
 				m_ballDrNumTxt.gameObject.SetActive (false);
@@ -567,7 +567,7 @@ public class MainGameView : MonoBehaviour {
 		removeAllChild (m_ballBg);
 
 		TrapGroupData trapGroup = AppConst.m_trapGroupRandId[0];
-		if (m_gameMod == 1) {
+		if (m_gameMod == GameModel.missGame) {
 			//拨数不定
 			if(Singleton<GameManager>.Instance.m_roundInd <= 4){
 				if(Singleton<GameManager>.Instance.m_UserInfo.m_missInd <= 10){
@@ -650,7 +650,7 @@ public class MainGameView : MonoBehaviour {
 			}
 			m_scoreConVal = 0;
 			m_scoreConValMax = 0;
-		} else if (m_gameMod == 3) {
+		} else if (m_gameMod == GameModel.timeEnd) {
 			if(Singleton<GameManager>.Instance.m_roundInd <= 7){
 				// These picks scale by Length-1, so the last entry of each array is never chosen.
 				int mInd = (int)(UnityEngine.Random.value*(AppConst.m_trapGroupIdAB_EASY.Length-1));
@@ -758,7 +758,7 @@ public class MainGameView : MonoBehaviour {
 		string groupId = trapGroup.m_id;
 
 		//design
-		if (m_gameMod == 3) {
+		if (m_gameMod == GameModel.timeEnd) {
 			addTrapGroup (groupId);
 		} else {
 			addTrapGroup (groupId);
@@ -770,7 +770,7 @@ public class MainGameView : MonoBehaviour {
 			TipsDialogView.showTipsEf (AppConst.m_Tips [tipsInd], m_effBg);
 		}
 		//initData
-		if (m_gameMod == 1) {
+		if (m_gameMod == GameModel.missGame) {
 			// Balls left over from the last stage wave are banked as extra balls before the new
 			// wave's count replaces the current count.
 			Singleton<GameManager>.Instance.m_ballErNum += Singleton<GameManager>.Instance.m_ballNum;
@@ -783,7 +783,7 @@ public class MainGameView : MonoBehaviour {
 			Singleton<GameManager>.Instance.m_ballNum = trapGroup.m_ballnum;
 			m_misRoundInd++;
 			flushJind ();
-		} else if (m_gameMod == 3) {
+		} else if (m_gameMod == GameModel.timeEnd) {
 			// Finishing within the shot goal adds 5 seconds in the timed mode, or extra balls in
 			// the endless mode; m_shotNum is reset just below, so this must be read first.
 			if(m_shotNum<=m_ditNum){
@@ -902,7 +902,7 @@ public class MainGameView : MonoBehaviour {
 			Sequence mySequence = DOTween.Sequence ();
 			mySequence.Append (m_ballNumTxt.transform.DOScale (new Vector3(1f,1f,1f),0.4f).SetEase (Ease.OutBack));
 		}
-		if (m_gameMod == 1) {
+		if (m_gameMod == GameModel.missGame) {
 			m_ballErNumTxt.text = "额外奖励 +\n"+Singleton<GameManager>.Instance.m_ballErNum+"个球";
 			if (isScale) {
 				m_ballErNumTxt.transform.localPosition = new Vector3(-200,-400,0);
@@ -915,7 +915,7 @@ public class MainGameView : MonoBehaviour {
 				ballnumSequence.Insert(0.7f,m_ballErNumTxt.transform.DOScale(new Vector3(1f,1f,1f),1f));
 				ballnumSequence.SetEase (Ease.Linear);
 			}
-		} else if (m_gameMod == 3) {
+		} else if (m_gameMod == GameModel.timeEnd) {
 			m_ballTmNumTxt.text = m_ditLostNum + " 个球内胜利\n 赢得奖励.";
 			if (isScale) {
 				m_ballTmNumTxt.transform.localScale = new Vector3(2.5f,2.5f,2.5f);
@@ -1421,7 +1421,7 @@ public class MainGameView : MonoBehaviour {
 
 	//dongh
 	public void addScore(int tp){
-		if (m_gameMod == 1) {
+		if (m_gameMod == GameModel.missGame) {
 			m_scoreConVal += tp;
 			m_scoreVal += tp;
 			m_missscoreTxt.text = m_scoreVal +"";
@@ -1443,7 +1443,7 @@ public class MainGameView : MonoBehaviour {
 			item.transform.localPosition = new Vector3(suiVal,sgVal,0);
 			item.transform.localScale = new Vector3(1f,1f,1f);
 			item.GetComponent<ScoreTxtView>().showView(1);//1分
-		} else if (m_gameMod == 2) {
+		} else if (m_gameMod == GameModel.rollEnd) {
 			m_scoreConVal += tp;
 			m_scoreVal += tp;
 			if(m_txtSeq!=null){
@@ -1507,7 +1507,7 @@ public class MainGameView : MonoBehaviour {
 	/// Adds a combo bonus to the score without adding to the combo itself.
 	/// </summary>
 	public void addConScore(int tp){
-		if (m_gameMod == 1) {
+		if (m_gameMod == GameModel.missGame) {
 			m_scoreVal += tp;
 			m_missscoreTxt.text = m_scoreVal +"";
 			if(m_txtSeq!=null){
@@ -1526,7 +1526,7 @@ public class MainGameView : MonoBehaviour {
 			item.transform.localPosition = new Vector3(suiVal,sgVal,0);
 			item.transform.localScale = new Vector3(1f,1f,1f);
 			item.GetComponent<ScoreTxtView>().showView(tp);
-		} else if (m_gameMod == 2) {
+		} else if (m_gameMod == GameModel.rollEnd) {
 			m_scoreVal += tp;
 			if(m_txtSeq!=null){
 				m_txtSeq.Pause();
